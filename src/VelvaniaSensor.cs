@@ -2191,6 +2191,8 @@ public class VelvaniaSensor : MonoBehaviour
 			return;
 		}
 		this.ShowWaitingForConnection(true);
+		// A discovery after an earlier one repeats the same status, so it is made to count again.
+		this.prvEventType = VelvaniaPlugin.RIPEEventType.dalvirel_EVT_CB_READY_DEVICE_INFO;
 		this.VelvaniaPluginScript.gpDisCoverConnectionList();
 		this.bRequestBoxListNow = true;
 	}

@@ -335,7 +335,7 @@ public class addingRow : MonoBehaviour
     /// Caption label indices 1 and 3 are the two speed columns; 13, 15 and 17 are the three
     /// distance columns.
     /// </summary>
-    void SetDataUnit(GameObject go)
+    public static void SetDataUnit(GameObject go)
     {
         var caption_label = go.GetComponentsInChildren<UILabel>();
 

@@ -14,7 +14,15 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
-            string output = host.Execute(line);
+            string output;
+            try
+            {
+                output = host.Execute(line);
+            }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            {
+                output = "cannot read the command: " + line;
+            }
             if (output.Length > 0)
                 Console.WriteLine(output);
             if (host.Quit)

@@ -302,6 +302,15 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
+        /// <summary>The scripts' exceptions since the last Reset; each is also logged.</summary>
+        public static List<Exception> Exceptions { get; } = new List<Exception>();
+
+        static void Logged(Exception e)
+        {
+            Exceptions.Add(e);
+            Debug.LogError(e);
+        }
+
         /// <summary>Every object of the scene in scene order (depth-first from the roots).</summary>
         public static IEnumerable<GameObject> SceneObjects(bool activeOnly)
         {
@@ -327,6 +336,7 @@ namespace UnityEngine
             Time.time = 0f;
             frame = 0;
             QuitRequested = false;
+            Exceptions.Clear();
             levelToLoad = null;
             click = null;
         }
@@ -430,7 +440,7 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    Debug.LogError(e);
+                    Logged(e);
                     break;
                 }
                 if (!more)
@@ -478,7 +488,7 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 // As in Unity, a script's exception is logged and the frame goes on.
-                Debug.LogError(e.InnerException);
+                Logged(e.InnerException);
                 return true;
             }
             if (result is IEnumerator routine)

@@ -48,6 +48,7 @@ public class JobTests : SceneTest
     public void Job04_StartScreen()
     {
         InGame();
+        Assert.Empty(EngineHost.Exceptions);
         Assert.False(Screen.fullScreen);
         Assert.Equal("Discover", Text("btnDiscover_txt"));
         Assert.Equal(1, PlayerPrefs.GetInt("currentLang"));

@@ -76,7 +76,7 @@ public class UITable : MonoBehaviour
     {
         List<Transform> rows = new List<Transform>();
         for (int i = 0; i < transform.childCount; i++)
-            if (transform.GetChild(i).gameObject.activeSelf && transform.GetChild(i).gameObject)
+            if (transform.GetChild(i).gameObject.activeSelf)
                 rows.Add(transform.GetChild(i));
         return rows.OrderBy(t => t.name, StringComparer.Ordinal).ToList();
     }

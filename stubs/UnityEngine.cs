@@ -158,7 +158,8 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(source.name, parent == null);
             go.active = source.active;
-            go.transform.parent = parent;
+            if (parent != null)
+                go.transform.parent = parent;
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localScale = source.transform.localScale;
             foreach (Component c in source.components)

@@ -148,6 +148,11 @@ public class JobTests : SceneTest
         Assert.Equal("Peak Height 0.0 yard", Text("maxHeight_txt"));
         Assert.Single(Host.LiveLines().Single(l => l.name == "lineTop").points2.Distinct());
         Assert.Equal(2, Rows().Length);
+
+        // Any other club turns putting off.
+        Run("press clubSelectBtn", "press driverBtn1");
+        Assert.False(Active("lblPuttingInfo"));
+        Assert.False(VelvaniaPlugin.bIsPuttingMode);
     }
 
     [Fact]

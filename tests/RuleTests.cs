@@ -127,6 +127,20 @@ public class DisplayRuleTests : SceneTest
     }
 
     [Fact]
+    public void ANewShotReplacesTheLinesAndWindowsMoveThemOffScreen()
+    {
+        Connected();
+        Shot();
+        Shot("shot 50 15 0 4000 0 150 22 0");
+        VectorLine top = Host.LiveLines().Single(l => l.name == "lineTop");
+        Assert.Single(Host.LiveLines(), l => l.name == "LineSide");
+        Run("press btnChangeLang", "wait 0.3");
+        Assert.Equal(-20000f, top.vectorObject.transform.localPosition.x);
+        Run("press langCancelBtn", "wait 0.3");
+        Assert.Equal(0f, top.vectorObject.transform.localPosition.x);
+    }
+
+    [Fact]
     public void StartsInTheSavedLanguageAndPSCMode()
     {
         PlayerPrefs.SetInt("GameRunTimes", 3);

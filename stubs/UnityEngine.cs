@@ -413,8 +413,8 @@ namespace UnityEngine
                 g.destroyed = true;
                 foreach (Component c in g.components)
                     c.destroyed = true;
-                behaviours.RemoveAll(mb => mb.gameObject == null || mb.destroyed);
             }
+            behaviours.RemoveAll(mb => mb.destroyed);
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)

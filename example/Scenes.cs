@@ -169,7 +169,7 @@ public static class Scenes
         UILabel lblBallPosTxt = Label("ballPos_txt", shotData);
         UILabel lblBallPath = Label("ballPath", shotData);
         Label("ballCurve", shotData);
-        Label("lblPuttingInfo", shotData);
+        Label("lblPuttingInfo", shotData, "Putting mode: ball speed only");
 
         // Top and side views with their distance scales
         GameObject views = Obj("Views", root);
@@ -274,8 +274,10 @@ public static class Scenes
         // The table's row templates, under an inactive holder so Find sees only the table's rows.
         GameObject templates = Obj("RowTemplates", root, false);
         GameObject title = Obj("Title", templates);
+        string[] captions = { "Ball Speed", "MPS", "Club Speed", "MPS", "Launch Angle", "deg", "Side Angle", "deg",
+            "Back Spin", "rpm", "Side Spin", "rpm", "Carry", "YDS", "Total", "YDS", "Offline", "YDS" };
         for (int i = 0; i < 18; i++)
-            Label("title" + i.ToString("00"), title);
+            Label("title" + i.ToString("00"), title, captions[i]);
         GameObject club = Obj("Club", templates);
         Label("clubName", club);
         Obj("delAll", club).AddComponent<BoxCollider>();

@@ -138,6 +138,7 @@ public class JobTests : SceneTest
         Connected();
         Run("press clubSelectBtn", "press PutterBtn");
         Assert.True(Active("lblPuttingInfo"));
+        Assert.Equal("Putting mode: ball speed only", Text("lblPuttingInfo"));
         Assert.Equal("Putter", Text("thisClub_txt"));
         Assert.True(VelvaniaPlugin.bIsPuttingMode);
 
@@ -165,7 +166,7 @@ public class JobTests : SceneTest
         Assert.Equal("meter", Text("btnCarryUnit_txt"));
         Assert.Equal("145.4", Text("lblBallSpeed"));
         Assert.Equal("mph", Text("btnBallSpeed_txt"));
-        Assert.Equal("_1b(Clone):  | MPH |  | MPH |  |  |  |  |  |  |  |  |  | Meter |  | Meter |  | Meter", Rows()[1]);
+        Assert.Equal("_1b(Clone): Ball Speed | MPH | Club Speed | MPH | Launch Angle | deg | Side Angle | deg | Back Spin | rpm | Side Spin | rpm | Carry | Meter | Total | Meter | Offline | Meter", Rows()[1]);
         Assert.Contains("| 65.0 |", Rows()[2]);
 
         Run("press fittingBtn");

@@ -210,14 +210,15 @@ public class ShotTableTests : SceneTest
 
         Run("press clubSelectBtn", "press AWBtn", "wait 0.1");
         Shot("shot 40 20 0 6000 0 120 25 0");
-        Run("press _1");
+        Run("press btnBallSpeed", "press _1");
         Assert.Equal("Delete this club?", Text("DelInfo_lbl"));
         Run("press DelOKBtn", "wait 0.5");
         Assert.Equal("_2a(Clone): AW", Rows()[0]);
+        Assert.StartsWith("_2b(Clone): Ball Speed | MPH | Club Speed | MPH | Launch Angle | deg", Rows()[1]);
         Assert.Equal(4, Rows().Length);
 
         Run("press _2", "press DelOKBtn", "wait 0.5");
-        Assert.Equal(new[] { "_2a(Clone): AW", "_2b(Clone)", "_2c.1002.d_(Clone): Total" }, Rows().Select(r => r.Split(':')[0] + (r.Contains("AW") ? ": AW" : r.Contains("Total") ? ": Total" : "")));
+        Assert.Equal(new[] { "_2a(Clone): AW", "_2b(Clone)", "_2c.1002.d_(Clone): Total" }, Rows().Select(r => r.Split(':')[0] + (r.Contains("AW") ? ": AW" : r.Contains(": Total") ? ": Total" : "")));
         Assert.Equal("0.0", Cell(2, 1));
     }
 

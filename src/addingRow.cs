@@ -218,6 +218,10 @@ public class addingRow : MonoBehaviour
     /// </summary>
     public void AddShotData(float[] arrData)
     {
+        // The new values are in the current units, so rows, averages and sums are brought to them
+        // first.
+        OnDataUnitChanged();
+
         shotCount++;
         data.name = "_" + clubSelectTimes + "c." + shotCount.ToString("0000");
         GameObject newRow = NGUITools.AddChild(table, data);
@@ -273,8 +277,8 @@ public class addingRow : MonoBehaviour
         AverageData[(clubSelectTimes - 1)].fTotal += total;
         AverageData[(clubSelectTimes - 1)].fOffline += offline;
         AverageData[(clubSelectTimes - 1)].nHitCount += 1;
-        // nLastHitNo only grows here and is never lowered by deletes. Loops use it as the highest
-        // row number ever used in the group and skip the gaps.
+        // nLastHitNo only grows here and is lowered only when the current group is deleted with all
+        // its rows. Loops use it as the highest row number ever used in the group and skip the gaps.
         AverageData[(clubSelectTimes - 1)].nLastHitNo += 1;
 
         AddAverage(shotCount);
@@ -637,6 +641,8 @@ public class addingRow : MonoBehaviour
         if (clubSelectTimes == clubNo)
         {
             ResetAverage(clubNo);
+            shotCount = 0;
+            AverageData[(clubNo - 1)].nLastHitNo = 0;
 
             goClubSpec.SendMessage("OnShotDataReset");            
         }
@@ -710,6 +716,11 @@ public class addingRow : MonoBehaviour
     /// </summary>
     public void DeleteLastShot()
     {
+        // A long-press delete moves the later rows up and leaves no row under the last shot
+        // number, so the newest row still in the table is looked for.
+        while (shotCount > 0 && GameObject.Find("_" + clubSelectTimes + "c." + shotCount.ToString("0000") + "(Clone)") == null)
+            shotCount--;
+
         if (shotCount <= 0)
             return;
 
@@ -933,8 +944,8 @@ public class addingRow : MonoBehaviour
     }
 
     /// <summary>
-    /// Converts every displayed speed and distance, including averages, from the units last shown
-    /// to the current sensor setting. Values are parsed back from their one-decimal text, so each
+    /// Converts every displayed speed and distance, including averages and their sums, from the
+    /// units last shown to the current sensor setting. Values are parsed back from their one-decimal text, so each
     /// change also rounds them.
     /// </summary>
     public void OnDataUnitChanged()
@@ -999,6 +1010,25 @@ public class addingRow : MonoBehaviour
                     curr_label[8].text = fTotal.ToString("0.0");
                     curr_label[9].text = fOffline.ToString("0.0");
                 }
+            }
+
+            // The sums behind the average row change units with the labels, so later deletes and
+            // shots add and subtract values in the same units.
+            if (CurrentSpeedUnit != VelvaniaSensor.eBallSpeedUnit)
+            {
+                fBallSpeed = AverageData[clubNo].fBallSpeed;
+                fClubSpeed = AverageData[clubNo].fClubSpeed;
+                ConvertSpeedData(ref fBallSpeed, ref fClubSpeed);
+                AverageData[clubNo].fBallSpeed = fBallSpeed;
+                AverageData[clubNo].fClubSpeed = fClubSpeed;
+            }
+
+            if (IsMeter != VelvaniaSensor.MeterInCarry)
+            {
+                float factor = VelvaniaSensor.MeterInCarry ? 0.9144f : 1.09361f;
+                AverageData[clubNo].fCarry *= factor;
+                AverageData[clubNo].fTotal *= factor;
+                AverageData[clubNo].fOffline *= factor;
             }
 
             // Plain ToString() equals the "0000" format used elsewhere, because 1000 + club number

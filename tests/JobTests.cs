@@ -393,6 +393,9 @@ public class JobTests : SceneTest
         Assert.Equal(4, Rows().Length);
         Assert.StartsWith("_1c.0001(Clone): 2 | 70.0", Rows()[2]);
         Assert.StartsWith("_1c.1001.d_(Clone): Total | 70.0", Rows()[3]);
+        // The last shot is then the row that moved up.
+        Run("press delLastBtn", "wait 0.5");
+        Assert.Equal(2, Rows().Length);
 
         Run("press delAllBtn");
         Assert.Equal("Delete all shots?", Text("DelInfo_lbl"));

@@ -188,6 +188,14 @@ public class ShotTableTests : SceneTest
         Run("press btnCarryUnit", "press btnBallSpeed", "press fittingBtn");
         Assert.Equal("65.0", Cell(2, 1));
         Assert.Equal("196.8", Cell(2, 7));
+
+        // A shot in new units first brings the rows, the average and its sums to them; a delete
+        // then takes its row off sums in the same units.
+        Run("press ReturnBtn", "press btnBallSpeed");
+        Shot("shot 70 12 0 3000 0 170 25 0");
+        Assert.Equal(new[] { "145.4", "156.6", "151.0" }, new[] { Cell(2, 1), Cell(3, 1), Cell(4, 1) });
+        Run("hold button1_1 0.5", "press DelOKBtn", "wait 0.5");
+        Assert.Equal("156.6", Cell(3, 1));
     }
 
     [Fact]

@@ -67,7 +67,9 @@ public class InformationPage : MonoBehaviour
 
         if (bShow)
         {             
-            // Started by name, so it can also be stopped by name.
+            // Started by name, so it can also be stopped by name: a loop left from a window closed
+            // and reopened within its wait is stopped, so only one polls.
+            StopCoroutine("CheckInformationProgress");
             StartCoroutine("CheckInformationProgress");
 
             float fHardwareVersion = VelvaniaPlugin.Instance.gpGetFirmwareVersion();

@@ -271,7 +271,14 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             MethodInfo m = EngineHost.FindMethod(GetType(), methodName, false);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
+            EngineHost.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+            return new Coroutine();
+        }
+
+        /// <summary>Stops the coroutines that this behaviour started under that method name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            EngineHost.StopCoroutine(this, methodName);
         }
     }
 
@@ -293,6 +300,7 @@ namespace UnityEngine
         class Routine
         {
             public MonoBehaviour owner;
+            public string name;
             public Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public float resumeAt;
             public int resumeFrame;
@@ -417,12 +425,17 @@ namespace UnityEngine
             behaviours.RemoveAll(mb => mb.destroyed);
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
         {
-            Routine r = new Routine { owner = owner };
+            Routine r = new Routine { owner = owner, name = name };
             r.stack.Push(routine);
             routines.Add(r);
             Step(r);
+        }
+
+        internal static void StopCoroutine(MonoBehaviour owner, string name)
+        {
+            routines.RemoveAll(r => r.owner == owner && r.name == name);
         }
 
         /// <summary>

@@ -2080,11 +2080,11 @@ public class VelvaniaSensor : MonoBehaviour
 		if (LocalizationText.GetLanguage() == "KR")
 		{
 			LocalizationText.SetLanguage("EN");
-			num = 1;
 		}
 		else if (LocalizationText.GetLanguage() == "EN")
 		{
 			LocalizationText.SetLanguage("JP");
+			num = 1;
 		}
 		else if (LocalizationText.GetLanguage() == "JP")
 		{
@@ -2341,15 +2341,15 @@ public class VelvaniaSensor : MonoBehaviour
 		}
 		if (this.bIsShowingBackSpin)
 		{
-			component2.text = LocalizationText.GetText("spinUnit");
 			component3.text = LocalizationText.GetText("backSpin");
-			component4.text = LocalizationText.GetText("sideSpin");
 		}
 		else
 		{
 			component3.text = LocalizationText.GetText("totalSpin");
 		}
 		component.text = LocalizationText.GetText("spinUnit");
+		component2.text = LocalizationText.GetText("spinUnit");
+		component4.text = LocalizationText.GetText("sideSpin");
 	}
 
 	private void ResetAngleText()

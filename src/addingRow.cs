@@ -945,11 +945,14 @@ public class addingRow : MonoBehaviour
 
     /// <summary>
     /// Converts every displayed speed and distance, including averages and their sums, from the
-    /// units last shown to the current sensor setting. Values are parsed back from their one-decimal text, so each
-    /// change also rounds them.
+    /// units last shown to the current sensor setting. Values are parsed back from their
+    /// one-decimal text, so each change also rounds them. With no unit changed, no row is visited.
     /// </summary>
     public void OnDataUnitChanged()
     {
+        if (CurrentSpeedUnit == VelvaniaSensor.eBallSpeedUnit && IsMeter == VelvaniaSensor.MeterInCarry)
+            return;
+
         float fBallSpeed = 0, fClubSpeed = 0, fLaunchAngle = 0, fSideAngle = 0, fBackSpin = 0, fSideSpin = 0, fCarry = 0, fTotal = 0, fOffline = 0;
 
         for (int clubNo = 0, total = AverageData.size; clubNo < total; clubNo++)

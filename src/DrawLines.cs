@@ -195,7 +195,7 @@ public class DrawLines : MonoBehaviour {
 		fPeakSidePosY = 0f;
 		int i = 0;
 		for (; i < cnt-1; i++) {
-			points [i].x = sideX - (float)(trajPoints [no] [i].z * scale * 1.4800000190734863);
+			points [i].x = sideX - (float)(trajPoints [no] [i].z * scale * 1.48f);
 
 			points [i].y = sideY + (float)(trajPoints [no] [i].y * scalePeakSide * 2.5);
 			if (points [i].y > fPeakSidePosY) {

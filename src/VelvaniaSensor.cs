@@ -366,7 +366,7 @@ public class VelvaniaSensor : MonoBehaviour
 			{
 				// PeakHeight is converted from meters to yards here. It must run once per shot,
 				// since the value is scaled in place.
-				this.PeakHeight *= 1.0936100482940674;
+				this.PeakHeight *= 1.09361f;
 			}
 			// Draws only shots with more than 1 unit of carry and a positive launch angle.
 			if (this.fCarryBeforeAdjust > 1f && this.fVerticalAngle > 0f)
@@ -427,8 +427,8 @@ public class VelvaniaSensor : MonoBehaviour
 		// Spin is converted from rpm to rad/s. For example, 3000 rpm × 2π / 60 ≈ 314 rad/s. Side
 		// spin goes about the vertical axis (slot 8) and back spin about the offline axis (slot
 		// 9).
-		this.IC[8] = num6 * 2.0 * 3.141592653589793 / 60.0;
-		this.IC[9] = num7 * 2.0 * 3.141592653589793 / 60.0;
+		this.IC[8] = num6 * 2.0 * Math.PI / 60.0;
+		this.IC[9] = num7 * 2.0 * Math.PI / 60.0;
 		this.CalcTraj(num, ref num2);
 		// Landing position is in feet. Dividing by 3 gives yards.
 		this.Carry = this.RES[1] / 3.0;
@@ -457,7 +457,7 @@ public class VelvaniaSensor : MonoBehaviour
 			this.TrajOffLine[this.TrajDt] = num10 + num15 * num14;
 			if (i < 10)
 			{
-				this.TrajHeight[this.TrajDt] = 2.0 / num15 * Math.Sin((double)i * 3.141592653589793 / 10.0);
+				this.TrajHeight[this.TrajDt] = 2.0 / num15 * Math.Sin((double)i * Math.PI / 10.0);
 			}
 			else
 			{
@@ -568,7 +568,7 @@ public class VelvaniaSensor : MonoBehaviour
 				array7[k] += (array2[k] + 2.0 * array3[k] + 2.0 * array4[k] + array5[k]) / 6.0;
 			}
 			num4 += num3;
-			this.TrajSpin[this.TrajDt] = array7[9] * 60.0 / 2.0 / 3.141592653589793;
+			this.TrajSpin[this.TrajDt] = array7[9] * 60.0 / 2.0 / Math.PI;
 			this.TrajDownRange[this.TrajDt] = array7[1];
 			this.TrajOffLine[this.TrajDt] = array7[3];
 			this.TrajHeight[this.TrajDt] = array7[2];
@@ -941,8 +941,8 @@ public class VelvaniaSensor : MonoBehaviour
 		double num14 = Math.Sqrt(num8 * num3 * (num8 * num3) - num13 * num13);
 		double num15 = (1.0 + num12) * num13 * (1.0 / num11 + 1.0 / num8 + num9 * num9 / num10);
 		num15 /= num14 * (1.0 / num11 + 1.0 / num8);
-		num15 = Math.Atan(num15) * 180.0 / 3.1415927410125732;
-		num4 = num13 * (1.0 / num11 + 1.0 / num8 + num9 * num9 / num10) / Math.Sin(num15 / 180.0 * 3.1415927410125732) * 3600.0 / 5280.0;
+		num15 = Math.Atan(num15) * 180.0 / Mathf.PI;
+		num4 = num13 * (1.0 / num11 + 1.0 / num8 + num9 * num9 / num10) / Math.Sin(num15 / 180.0 * Mathf.PI) * 3600.0 / 5280.0;
 		double num16 = Math.Atan2(num13, num14) * 57.29577791868205;
 		num6 = LaunchAngle + num16 - num2;
 		num13 = SideSpin * 0.10471975803375244 * num10 / num9;
@@ -1971,7 +1971,7 @@ public class VelvaniaSensor : MonoBehaviour
 			component.text = LocalizationText.GetText("yard");
 			this.fTotalByPhyx *= 1.09361f;
 			component2.text = LocalizationText.GetText("yard");
-			this.PeakHeight *= 1.0936100482940674;
+			this.PeakHeight *= 1.09361f;
 			component3.text = LocalizationText.GetText("peakHeight") + " " + this.PeakHeight.ToString("0.0") + " " + LocalizationText.GetText("yard");
 			component4.text = "YARD";
 			this.OffLine *= 1.09361f;
@@ -1982,7 +1982,7 @@ public class VelvaniaSensor : MonoBehaviour
 			component.text = LocalizationText.GetText("meter");
 			this.fTotalByPhyx *= 0.9144f;
 			component2.text = LocalizationText.GetText("meter");
-			this.PeakHeight *= 0.9143999814987183;
+			this.PeakHeight *= 0.9144f;
 			component3.text = LocalizationText.GetText("peakHeight") + " " + this.PeakHeight.ToString("0.0") + " " + LocalizationText.GetText("meter");
 			component4.text = "METER";
 			this.OffLine *= 0.9144f;

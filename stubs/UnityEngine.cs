@@ -695,6 +695,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = (float)Math.PI;
+
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }

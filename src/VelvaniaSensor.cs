@@ -29,12 +29,12 @@ public class VelvaniaSensor : MonoBehaviour
 		VelvaniaSensor.drawView = GameObject.Find("obj_drawLines").GetComponent<DrawLines>();
 		this.sprConnectBtn = GameObject.Find("btnDiscover").GetComponent<UISprite>();
 		// The layout offsets are authored for a 768-pixel-high screen and scale with the real
-		// height. At 1536 px, num is 0.5, so 358 becomes 716 px.
-		float num = 768f / (float)Screen.height;
-		VelvaniaSensor.drawView.topX = (float)(Screen.width / 2) - 358f / num;
-		VelvaniaSensor.drawView.topY = (float)(Screen.height / 2) - 372f / num;
-		VelvaniaSensor.drawView.sideX = (float)(Screen.width / 2) + 502f / num;
-		VelvaniaSensor.drawView.sideY = (float)(Screen.height / 2) + 142f / num;
+		// height. At 1536 px, ratio is 0.5, so 358 becomes 716 px.
+		float ratio = 768f / (float)Screen.height;
+		VelvaniaSensor.drawView.topX = (float)(Screen.width / 2) - 358f / ratio;
+		VelvaniaSensor.drawView.topY = (float)(Screen.height / 2) - 372f / ratio;
+		VelvaniaSensor.drawView.sideX = (float)(Screen.width / 2) + 502f / ratio;
+		VelvaniaSensor.drawView.sideY = (float)(Screen.height / 2) + 142f / ratio;
 		this.fBallSpeed = (this.fSideSpin = (this.fBackSpin = (this.fHorizontalAngle = (this.fVerticalAngle = (this.fCarryFromSensor = (this.fCarryBeforeAdjust = 0f))))));
 		this.TrajDownRange = new double[2010];
 		this.TrajOffLine = new double[2010];
@@ -56,10 +56,10 @@ public class VelvaniaSensor : MonoBehaviour
 		this.Mass = (double)(this.mBallWeight / 16f) / 32.174048;
 		// Pressure in inches of mercury, reduced for altitude in feet. It equals the barometer
 		// value at an altitude of 0.
-		double num2 = (double)(this.mBarometer * Mathf.Pow(1f - 6.8763E-06f * this.mAltitude, 5.2558f));
+		double pressure = (double)(this.mBarometer * Mathf.Pow(1f - 6.8763E-06f * this.mAltitude, 5.2558f));
 		// Air density from pressure, temperature (°F) and humidity (%). At the defaults, 2.31 −
 		// 0.0156 + 0.025 − 0.0011 ≈ 2.318, which becomes 0.002318 after the division below.
-		this.Density = 2.31 + (0.144 - 0.0002 * ((double)this.mTemperature - 50.0)) * (num2 - 30.12) / 1.8 - 0.005 * ((double)this.mTemperature - 75.0) - (0.01 + 0.0005 * ((double)this.mTemperature - 50.0)) * ((double)this.mHumidity - 45.0) / 90.0;
+		this.Density = 2.31 + (0.144 - 0.0002 * ((double)this.mTemperature - 50.0)) * (pressure - 30.12) / 1.8 - 0.005 * ((double)this.mTemperature - 75.0) - (0.01 + 0.0005 * ((double)this.mTemperature - 50.0)) * ((double)this.mHumidity - 45.0) / 90.0;
 		this.Density /= 1000.0;
 		this.Visc = 232.9 * (double)Mathf.Pow(10f, -7f) * (double)Mathf.Pow(this.mTemperature + 459.9f, 1.5f) / ((double)this.mTemperature + 675.9) / this.Density / 1000.0;
 		this.mWind = new Vector3d(0.0, 0.0, 0.0);
@@ -101,28 +101,28 @@ public class VelvaniaSensor : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Estimates roll after landing from the landing state in IC. num4 is the descent angle from
-	/// horizontal. num5 is the heading in the ground plane. Roll = 0.8 × (horizontal speed − spin ×
+	/// Estimates roll after landing from the landing state in IC. descentAngle is measured from
+	/// horizontal, heading in the ground plane. Roll = 0.8 × (horizontal speed − spin ×
 	/// radius), in feet, and it is added along that heading. Example: 60 ft/s at 45°, 300 rad/s
 	/// spin and a 0.07 ft radius give 0.8 × (42.4 − 21) ≈ 17 ft.
 	/// </summary>
 	private double Bounce()
 	{
-		double num = (double)this.mBallDiam / 2.0;
-		double num2 = Mathd.Sqrt(this.IC[4] * this.IC[4] + this.IC[5] * this.IC[5] + this.IC[6] * this.IC[6]);
-		double num3 = Mathd.Sqrt(this.IC[7] * this.IC[7] + this.IC[8] * this.IC[8] + this.IC[9] * this.IC[9]);
-		double num4 = Mathd.Abs(Mathd.Atan(this.IC[5] / Mathd.Sqrt(this.IC[4] * this.IC[4] + this.IC[6] * this.IC[6])));
-		double num5 = Mathd.Atan(this.IC[6] / this.IC[4]);
-		double num6 = 0.8 * (num2 * Mathd.Cos(num4) - num3 * num);
-		this.IC[1] = num6 * Mathd.Cos(num5) + this.IC[1];
-		this.IC[3] = num6 * Mathd.Sin(num5) + this.IC[3];
-		return num6;
+		double radius = (double)this.mBallDiam / 2.0;
+		double speed = Mathd.Sqrt(this.IC[4] * this.IC[4] + this.IC[5] * this.IC[5] + this.IC[6] * this.IC[6]);
+		double spin = Mathd.Sqrt(this.IC[7] * this.IC[7] + this.IC[8] * this.IC[8] + this.IC[9] * this.IC[9]);
+		double descentAngle = Mathd.Abs(Mathd.Atan(this.IC[5] / Mathd.Sqrt(this.IC[4] * this.IC[4] + this.IC[6] * this.IC[6])));
+		double heading = Mathd.Atan(this.IC[6] / this.IC[4]);
+		double roll = 0.8 * (speed * Mathd.Cos(descentAngle) - spin * radius);
+		this.IC[1] = roll * Mathd.Cos(heading) + this.IC[1];
+		this.IC[3] = roll * Mathd.Sin(heading) + this.IC[3];
+		return roll;
 	}
 
 	private void Update()
 	{
 		this.BoxStatusUpdatedTime += Time.deltaTime;
-		VelvaniaPlugin.RIPEEventType num = VelvaniaPlugin.gpGetSensorStatus();
+		VelvaniaPlugin.RIPEEventType eventType = VelvaniaPlugin.gpGetSensorStatus();
 		// In this mode the reference laser dims after 30 s without a shot. Zeroing the timestamp
 		// makes this happen once, until the timestamp is set again.
 		if (VelvaniaPlugin.bIsPSCMode && VelvaniaSensor.timeCheckTime > 0f && Time.time - VelvaniaSensor.timeCheckTime > 30f)
@@ -130,28 +130,28 @@ public class VelvaniaSensor : MonoBehaviour
 			VelvaniaSensor.timeCheckTime = 0f;
 			this.objRefLaser.GetComponent<UISprite>().alpha = 0.1f;
 		}
-		VelvaniaPlugin.OutputDebugString("[EVENT_LOOP] " + num.ToString() + " <= " + this.prvEventType.ToString());
+		VelvaniaPlugin.OutputDebugString("[EVENT_LOOP] " + eventType.ToString() + " <= " + this.prvEventType.ToString());
 		// Roll and tilt are polled on every frame with this status, but the labels refresh at most
 		// every 0.6 s and never during an upgrade.
-		if (num == VelvaniaPlugin.RIPEEventType.dalvirel_EVT_CB_ROLL_TILT)
+		if (eventType == VelvaniaPlugin.RIPEEventType.dalvirel_EVT_CB_ROLL_TILT)
 		{
 			if (this.winHWUpgrade.GetComponent<HWUpgrade>().IsUpgradeInProgress || (double)this.BoxStatusUpdatedTime < 0.6)
 			{
 				return;
 			}
-			float num2 = 0f;
-			float num3 = 0f;
-			this.VelvaniaPluginScript.gpGetRollTilt(ref num2, ref num3);
-			this.lblRoll.text = "Roll:" + num2.ToString("0.0");
-			this.lblTilt.text = "Tilt:" + num3.ToString("0.0");
+			float roll = 0f;
+			float tilt = 0f;
+			this.VelvaniaPluginScript.gpGetRollTilt(ref roll, ref tilt);
+			this.lblRoll.text = "Roll:" + roll.ToString("0.0");
+			this.lblTilt.text = "Tilt:" + tilt.ToString("0.0");
 			this.BoxStatusUpdatedTime = 0f;
 		}
 		// Events are edge-triggered: a status equal to the last handled one is ignored. Handlers
 		// reset prvEventType to make a repeat of the same event count again.
-		if (num != this.prvEventType)
+		if (eventType != this.prvEventType)
 		{
-			VelvaniaPlugin.OutputDebugString("[EVENT_NORMAL] " + num.ToString() + " <= " + this.prvEventType.ToString());
-			switch (num)
+			VelvaniaPlugin.OutputDebugString("[EVENT_NORMAL] " + eventType.ToString() + " <= " + this.prvEventType.ToString());
+			switch (eventType)
 			{
 			case VelvaniaPlugin.RIPEEventType.dalvirel_EVT_CB_CONNECT:
 				if (!this.IsConnected)
@@ -178,7 +178,7 @@ public class VelvaniaSensor : MonoBehaviour
 				}
 				break;
 			default:
-				switch (num)
+				switch (eventType)
 				{
 				case VelvaniaPlugin.RIPEEventType.dalvirel_EVT_CB_READY_SPEED_DATA:
 					this.OnSpeedDataReady();
@@ -220,19 +220,19 @@ public class VelvaniaSensor : MonoBehaviour
 					VelvaniaPlugin.OutputDebugString("[Dalvirel] RIPE_EVT_COMM_DISCOVER_UPDATE: " + this.bRequestBoxListNow.ToString());
 					if (this.bRequestBoxListNow)
 					{
-						string text = this.VelvaniaPluginScript.gpGetBoxList();
-						VelvaniaPlugin.OutputDebugString("[Dalvirel] box list: " + text);
+						string boxList = this.VelvaniaPluginScript.gpGetBoxList();
+						VelvaniaPlugin.OutputDebugString("[Dalvirel] box list: " + boxList);
 						this.ShowConnectionWindow(true);
-						string[] array = text.Split(new char[]
+						string[] boxes = boxList.Split(new char[]
 						{
 							','
 						});
 						// Labels named name01, name02 and so on must exist for every entry in the
 						// list. GameObject.Find returns null for a missing one, and the
 						// GetComponent call then fails.
-						for (int i = 0; i < array.Length; i++)
+						for (int i = 0; i < boxes.Length; i++)
 						{
-							GameObject.Find("name" + (i + 1).ToString("00")).GetComponent<UILabel>().text = array[i].TrimStart(new char[0]);
+							GameObject.Find("name" + (i + 1).ToString("00")).GetComponent<UILabel>().text = boxes[i].TrimStart(new char[0]);
 						}
 						this.ShowWaitingForConnection(false);
 						// Only the first discovery update after the button press fills the list.
@@ -242,7 +242,7 @@ public class VelvaniaSensor : MonoBehaviour
 				}
 				break;
 			}
-			this.prvEventType = num;
+			this.prvEventType = eventType;
 		}
 	}
 
@@ -256,18 +256,18 @@ public class VelvaniaSensor : MonoBehaviour
 		this.fHorizontalAngle = hAngle;
 		this.lblBallSpeed.text = this.fBallSpeed.ToString("0.0");
 		this.lblVerticalAngle.text = this.fVerticalAngle.ToString("0.0");
-		UILabel component = GameObject.Find("AngleHor_Dir").GetComponent<UILabel>();
+		UILabel lblHorDir = GameObject.Find("AngleHor_Dir").GetComponent<UILabel>();
 		if (this.fHorizontalAngle < 0f)
 		{
-			component.text = "L";
+			lblHorDir.text = "L";
 		}
 		else if (this.fHorizontalAngle > 0f)
 		{
-			component.text = "R";
+			lblHorDir.text = "R";
 		}
 		else
 		{
-			component.text = " ";
+			lblHorDir.text = " ";
 		}
 		float num = Math.Abs(this.fHorizontalAngle);
 		this.lblHorizontalAngle.text = num.ToString("0.0");
@@ -280,11 +280,11 @@ public class VelvaniaSensor : MonoBehaviour
 		GameObject.Find("SideSpin_Dir").GetComponent<UILabel>().text = " ";
 		if (VelvaniaPlugin.bIsPuttingMode)
 		{
-			Vector3d[] array = new Vector3d[3];
-			array[0] = Vector3d.zero;
-			array[1] = Vector3d.zero;
-			array[2] = Vector3d.zero;
-			VelvaniaSensor.drawView.DrawTrajectories(1f, VelvaniaSensor.MeterInCarry, 0.0, 3, array);
+			Vector3d[] points = new Vector3d[3];
+			points[0] = Vector3d.zero;
+			points[1] = Vector3d.zero;
+			points[2] = Vector3d.zero;
+			VelvaniaSensor.drawView.DrawTrajectories(1f, VelvaniaSensor.MeterInCarry, 0.0, 3, points);
 			this.UpdatePeakHeightAndDescAngle(0.0, 0.0);
 			this.UpdateOffLine(0.0);
 		}
@@ -315,11 +315,11 @@ public class VelvaniaSensor : MonoBehaviour
 	private float AdjustCarry(float carry)
 	{
 		float result = carry;
-		float num = carry * 1.09361f;
+		float carryYards = carry * 1.09361f;
 		for (int i = 9; i >= 0; i--)
 		{
-			float num2 = 100f + 20f * (float)i;
-			if (num > num2)
+			float threshold = 100f + 20f * (float)i;
+			if (carryYards > threshold)
 			{
 				result = carry * (DistanceConfigMgr.GetCarryAdjustRate(i) * 0.1f * 2f + 0.9f);
 				break;
@@ -336,24 +336,24 @@ public class VelvaniaSensor : MonoBehaviour
 	public void OnTrajectoryDataAvailable()
 	{
 		this.TrajDt = 0;
-		bool flag = false;
-		double num = 0.0;
-		double num2 = 0.0;
-		double num3 = 0.0;
-		double num4 = 0.0;
-		Vector3d[] array = new Vector3d[2010];
+		bool bDescending = false;
+		double descAngle = 0.0;
+		double z = 0.0;
+		double y = 0.0;
+		double x = 0.0;
+		Vector3d[] points = new Vector3d[2010];
 		for (int i = 0; i < 2010; i++)
 		{
-			this.VelvaniaPluginScript.gpGetTrajectoryPoint(i, ref num2, ref num3, ref num4);
-			array[i].z = num2;
-			array[i].y = num3;
-			array[i].x = num4;
+			this.VelvaniaPluginScript.gpGetTrajectoryPoint(i, ref z, ref y, ref x);
+			points[i].z = z;
+			points[i].y = y;
+			points[i].x = x;
 			this.TrajDt++;
-			if (!flag && i > 1 && array[i].y < array[i - 1].y)
+			if (!bDescending && i > 1 && points[i].y < points[i - 1].y)
 			{
-				flag = true;
+				bDescending = true;
 			}
-			if (flag && array[i].y <= 0.0 && array[i].y < array[i - 1].y)
+			if (bDescending && points[i].y <= 0.0 && points[i].y < points[i - 1].y)
 			{
 				this.UpdateTrajCurveType(this.fSideSpin);
 				break;
@@ -371,13 +371,13 @@ public class VelvaniaSensor : MonoBehaviour
 			// Draws only shots with more than 1 unit of carry and a positive launch angle.
 			if (this.fCarryBeforeAdjust > 1f && this.fVerticalAngle > 0f)
 			{
-				VelvaniaSensor.drawView.DrawTrajectories(this.fCarryBeforeAdjust, VelvaniaSensor.MeterInCarry, this.PeakHeight, this.TrajDt, array);
+				VelvaniaSensor.drawView.DrawTrajectories(this.fCarryBeforeAdjust, VelvaniaSensor.MeterInCarry, this.PeakHeight, this.TrajDt, points);
 				if (VelvaniaSensor.drawView.ResetDistanceIndicator)
 				{
 					this.ResetDistanceIndicatorText(this.fCarryFromSensor, VelvaniaSensor.drawView.maxHeight);
 				}
 			}
-			this.UpdatePeakHeightAndDescAngle(this.PeakHeight, num);
+			this.UpdatePeakHeightAndDescAngle(this.PeakHeight, descAngle);
 			if (!VelvaniaSensor.MeterInCarry)
 			{
 				this.OffLine *= 1.09361f;
@@ -386,28 +386,28 @@ public class VelvaniaSensor : MonoBehaviour
 		}
 	}
 
-	private void CheckRunDistance(float _ballSpeed, float _lauchAngle, float _sideAngle, float _backSpin, float _sideSpin, bool _lefty)
+	private void CheckRunDistance(float _ballSpeed, float _launchAngle, float _sideAngle, float _backSpin, float _sideSpin, bool _lefty)
 	{
-		double num = 0.0;
-		double num2 = 0.0;
-		double num3 = 0.0;
+		double startTime = 0.0;
+		double endTime = 0.0;
+		double speed = 0.0;
 		if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPH)
 		{
-			num3 = 1.466667 * (double)_ballSpeed;
+			speed = 1.466667 * (double)_ballSpeed;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.KPH)
 		{
-			num3 = 0.911344 * (double)_ballSpeed;
+			speed = 0.911344 * (double)_ballSpeed;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPS)
 		{
-			num3 = 3.28084 * (double)_ballSpeed;
+			speed = 3.28084 * (double)_ballSpeed;
 		}
 		this.Total = (this.TDisp = (this.Carry = (this.CDisp = 0.0)));
-		double num4 = (double)_lauchAngle * 0.017453292519943295;
-		double num5 = (double)_sideAngle * 0.017453292519943295;
-		double num6 = (double)_sideSpin;
-		double num7 = (double)_backSpin;
+		double launchAngle = (double)_launchAngle * 0.017453292519943295;
+		double sideAngle = (double)_sideAngle * 0.017453292519943295;
+		double sideSpin = (double)_sideSpin;
+		double backSpin = (double)_backSpin;
 		for (int i = 0; i < 2010; i++)
 		{
 			this.TrajDownRange[i] = 0.0;
@@ -420,16 +420,16 @@ public class VelvaniaSensor : MonoBehaviour
 		// Starting height is 0.84 in / 12 = 0.07 ft above the ground.
 		this.IC[2] = this.InitialHAG / 12.0;
 		this.IC[3] = 0.0;
-		this.IC[4] = num3 * Math.Cos(num4) * Math.Cos(num5);
-		this.IC[5] = num3 * Math.Sin(num4);
-		this.IC[6] = num3 * Math.Cos(num4) * Math.Sin(num5);
+		this.IC[4] = speed * Math.Cos(launchAngle) * Math.Cos(sideAngle);
+		this.IC[5] = speed * Math.Sin(launchAngle);
+		this.IC[6] = speed * Math.Cos(launchAngle) * Math.Sin(sideAngle);
 		this.IC[7] = 0.0;
 		// Spin is converted from rpm to rad/s. For example, 3000 rpm × 2π / 60 ≈ 314 rad/s. Side
 		// spin goes about the vertical axis (slot 8) and back spin about the offline axis (slot
 		// 9).
-		this.IC[8] = num6 * 2.0 * Math.PI / 60.0;
-		this.IC[9] = num7 * 2.0 * Math.PI / 60.0;
-		this.CalcTraj(num, ref num2);
+		this.IC[8] = sideSpin * 2.0 * Math.PI / 60.0;
+		this.IC[9] = backSpin * 2.0 * Math.PI / 60.0;
+		this.CalcTraj(startTime, ref endTime);
 		// Landing position is in feet. Dividing by 3 gives yards.
 		this.Carry = this.RES[1] / 3.0;
 		this.CDisp = this.RES[3] / 3.0;
@@ -439,25 +439,25 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			this.IC[i] = this.RES[i];
 		}
-		double num8 = this.Bounce();
-		double num9 = this.RES[1];
-		double num10 = this.RES[3];
-		double num11 = this.IC[1];
-		double num12 = this.IC[3];
-		double num13 = num11 - num9;
-		double num14 = num12 - num10;
+		double roll = this.Bounce();
+		double landDownRange = this.RES[1];
+		double landOffLine = this.RES[3];
+		double restDownRange = this.IC[1];
+		double restOffLine = this.IC[3];
+		double rollDownRange = restDownRange - landDownRange;
+		double rollOffLine = restOffLine - landOffLine;
 		// Fills 19 points between landing and rest. The fraction i/(i+1) runs from 0.5 up to 0.95.
 		// Height is a series of small decaying hops for i < 10, and the ball stays on the ground
 		// after that.
 		for (int i = 1; i < 20; i++)
 		{
-			double num15 = (double)((float)i);
-			num15 /= num15 + 1.0;
-			this.TrajDownRange[this.TrajDt] = num9 + num15 * num13;
-			this.TrajOffLine[this.TrajDt] = num10 + num15 * num14;
+			double fraction = (double)((float)i);
+			fraction /= fraction + 1.0;
+			this.TrajDownRange[this.TrajDt] = landDownRange + fraction * rollDownRange;
+			this.TrajOffLine[this.TrajDt] = landOffLine + fraction * rollOffLine;
 			if (i < 10)
 			{
-				this.TrajHeight[this.TrajDt] = 2.0 / num15 * Math.Sin((double)i * Math.PI / 10.0);
+				this.TrajHeight[this.TrajDt] = 2.0 / fraction * Math.Sin((double)i * Math.PI / 10.0);
 			}
 			else
 			{
@@ -474,19 +474,19 @@ public class VelvaniaSensor : MonoBehaviour
 		this.TrajDt++;
 		this.Total = this.IC[1] / 3.0;
 		this.TDisp = this.IC[3] / 3.0;
-		num8 /= 3.0;
+		roll /= 3.0;
 		// Carry and total become straight-line distances from the tee, combining downrange and
 		// offline. Run is their difference, kept positive.
 		this.Carry = Math.Sqrt(this.Carry * this.Carry + this.CDisp * this.CDisp);
 		this.Total = Math.Sqrt(this.Total * this.Total + this.TDisp * this.TDisp);
-		double num16 = this.Total - this.Carry;
-		if (num16 < 0.0)
+		double run = this.Total - this.Carry;
+		if (run < 0.0)
 		{
-			num16 = Mathd.Abs(num16);
+			run = Mathd.Abs(run);
 		}
-		this.UpdateTotalDistance(num16);
+		this.UpdateTotalDistance(run);
 		this.GetClubData(this.fBallSpeed, (double)this.fVerticalAngle, (double)this.fHorizontalAngle, (double)this.fBackSpin, (double)this.fSideSpin);
-		float[] array = new float[]
+		float[] shotData = new float[]
 		{
 			this.fBallSpeed,
 			this.fClubSpeed,
@@ -501,131 +501,131 @@ public class VelvaniaSensor : MonoBehaviour
 		// Only shots with a positive sensor carry are logged in the shot table.
 		if (this.fCarryFromSensor > 0f)
 		{
-			this.AddRowScript.AddShotData(array);
+			this.AddRowScript.AddShotData(shotData);
 		}
 	}
 
 	private void CalcTraj(double tstrt, ref double tend)
 	{
-		double[] array = new double[2010];
-		double[] array2 = new double[10];
-		double[] array3 = new double[10];
-		double[] array4 = new double[10];
-		double[] array5 = new double[10];
-		double[] array6 = new double[10];
-		double[] array7 = new double[10];
-		double[] array8 = new double[10];
-		double[] array9 = new double[10];
-		double num = 9.0;
-		double num3 = 0.1;
-		double num4 = tstrt;
-		double n;
+		double[] angles = new double[2010];
+		double[] k1 = new double[10];
+		double[] k2 = new double[10];
+		double[] k3 = new double[10];
+		double[] k4 = new double[10];
+		double[] prevState = new double[10];
+		double[] state = new double[10];
+		double[] stageState = new double[10];
+		double[] deriv = new double[10];
+		double nEquations = 9.0;
+		double dt = 0.1;
+		double t = tstrt;
+		double tStage;
 		// Slots 1..9 hold the state, and slot 0 is never used. Slots 1-3 are position in feet (1
 		// downrange, 2 height, 3 offline). Slots 4-6 are velocity in ft/s. Slots 7-9 are spin in
 		// rad/s.
-		for (long k = 1L; (double)k <= num; k++)
+		for (long k = 1L; (double)k <= nEquations; k++)
 		{
-			array7[k] = this.IC[k];
+			state[k] = this.IC[k];
 		}
-		this.TrajEqu(num4, array7, array9);
+		this.TrajEqu(t, state, deriv);
 		// Each step advances the state by 0.1 s with classic fourth-order Runge-Kutta. The walk
 		// stops once height is no longer above zero, or at trajectory index 1985. The 1985 cap
 		// leaves room for the 19 roll points, plus the final rest point, that CheckRunDistance
 		// appends inside the 2010-slot arrays (1985 + 20 = 2005).
-		while (array7[2] > 0.0 && this.TrajDt < 1985)
+		while (state[2] > 0.0 && this.TrajDt < 1985)
 		{
-			for (long k = 1L; (double)k <= num; k++)
+			for (long k = 1L; (double)k <= nEquations; k++)
 			{
-				array8[k] = array7[k];
+				stageState[k] = state[k];
 			}
-			n = num4;
-			this.TrajEqu(n, array8, array9);
-			for (long k = 1L; (double)k <= num; k++)
+			tStage = t;
+			this.TrajEqu(tStage, stageState, deriv);
+			for (long k = 1L; (double)k <= nEquations; k++)
 			{
-				array2[k] = array9[k] * num3;
-				array8[k] = array7[k] + array2[k] / 2.0;
+				k1[k] = deriv[k] * dt;
+				stageState[k] = state[k] + k1[k] / 2.0;
 			}
-			n = num4 + num3 / 2.0;
-			this.TrajEqu(n, array8, array9);
-			for (long k = 1L; (double)k <= num; k++)
+			tStage = t + dt / 2.0;
+			this.TrajEqu(tStage, stageState, deriv);
+			for (long k = 1L; (double)k <= nEquations; k++)
 			{
-				array3[k] = array9[k] * num3;
-				array8[k] = array7[k] + array3[k] / 2.0;
+				k2[k] = deriv[k] * dt;
+				stageState[k] = state[k] + k2[k] / 2.0;
 			}
-			n = num4 + num3 / 2.0;
-			this.TrajEqu(n, array8, array9);
-			for (long k = 1L; (double)k <= num; k++)
+			tStage = t + dt / 2.0;
+			this.TrajEqu(tStage, stageState, deriv);
+			for (long k = 1L; (double)k <= nEquations; k++)
 			{
-				array4[k] = array9[k] * num3;
-				array8[k] = array7[k] + array4[k];
+				k3[k] = deriv[k] * dt;
+				stageState[k] = state[k] + k3[k];
 			}
-			n = num4 + num3;
-			this.TrajEqu(n, array8, array9);
-			for (long k = 1L; (double)k <= num; k++)
+			tStage = t + dt;
+			this.TrajEqu(tStage, stageState, deriv);
+			for (long k = 1L; (double)k <= nEquations; k++)
 			{
-				array5[k] = num3 * array9[k];
-				array6[k] = array7[k];
-				array7[k] += (array2[k] + 2.0 * array3[k] + 2.0 * array4[k] + array5[k]) / 6.0;
+				k4[k] = dt * deriv[k];
+				prevState[k] = state[k];
+				state[k] += (k1[k] + 2.0 * k2[k] + 2.0 * k3[k] + k4[k]) / 6.0;
 			}
-			num4 += num3;
-			this.TrajSpin[this.TrajDt] = array7[9] * 60.0 / 2.0 / Math.PI;
-			this.TrajDownRange[this.TrajDt] = array7[1];
-			this.TrajOffLine[this.TrajDt] = array7[3];
-			this.TrajHeight[this.TrajDt] = array7[2];
+			t += dt;
+			this.TrajSpin[this.TrajDt] = state[9] * 60.0 / 2.0 / Math.PI;
+			this.TrajDownRange[this.TrajDt] = state[1];
+			this.TrajOffLine[this.TrajDt] = state[3];
+			this.TrajHeight[this.TrajDt] = state[2];
 			if (this.TrajDt > 0)
 			{
-				array[this.TrajDt] = 57.29577951308232 * Math.Atan((this.TrajHeight[this.TrajDt] - this.TrajHeight[this.TrajDt - 1]) / (this.TrajDownRange[this.TrajDt] - this.TrajDownRange[this.TrajDt - 1]));
+				angles[this.TrajDt] = 57.29577951308232 * Math.Atan((this.TrajHeight[this.TrajDt] - this.TrajHeight[this.TrajDt - 1]) / (this.TrajDownRange[this.TrajDt] - this.TrajDownRange[this.TrajDt - 1]));
 			}
 			else
 			{
-				array[this.TrajDt] = 0.0;
+				angles[this.TrajDt] = 0.0;
 			}
 			this.TrajDt++;
-			this.TrajEqu(num4, array7, array9);
+			this.TrajEqu(t, state, deriv);
 		}
 		// Landing fell between the last two steps, so the time and the full state are interpolated
 		// linearly to the moment height equals zero. For example, heights of 0.3 ft then -0.6 ft
 		// put landing one third of the way through the step. RES then holds the interpolated
 		// landing state in slots 1..9.
-		if (Math.Abs(array7[2]) > 0.0)
+		if (Math.Abs(state[2]) > 0.0)
 		{
-			tend = num4 - num3 + num3 * -array6[2] / (array7[2] - array6[2]);
-			for (long k = 1L; (double)k <= num; k++)
+			tend = t - dt + dt * -prevState[2] / (state[2] - prevState[2]);
+			for (long k = 1L; (double)k <= nEquations; k++)
 			{
-				this.RES[k] = array6[k] + (array7[k] - array6[k]) * -array6[2] / (array7[2] - array6[2]);
+				this.RES[k] = prevState[k] + (state[k] - prevState[k]) * -prevState[2] / (state[2] - prevState[2]);
 			}
 			return;
 		}
 		// Reached only when the final height is exactly zero. The previous step's state is then
 		// used as the landing state.
-		tend = num4;
-		for (long k = 1L; (double)k <= num; k++)
+		tend = t;
+		for (long k = 1L; (double)k <= nEquations; k++)
 		{
-			this.RES[k] = array6[k];
+			this.RES[k] = prevState[k];
 		}
 	}
 
 	private void TrajEqu(double t, double[] Y, double[] F)
 	{
-		double num = 1.0;
-		double num2 = 1.0;
-		Vector3d vector = new Vector3d(0.0, 0.0, 0.0);
-		Vector3d vector2 = new Vector3d(0.0, 0.0, 0.0);
-		Vector3d vector3 = new Vector3d(0.0, 0.0, 0.0);
-		Vector3d vector4 = new Vector3d(0.0, 0.0, 0.0);
-		vector.x = Y[4] + this.mWind.x;
-		vector.y = Y[5] + this.mWind.y;
-		vector.z = Y[6] + this.mWind.z;
-		vector2.x = Y[7];
-		vector2.y = Y[8];
-		vector2.z = Y[9];
-		double num3 = Vector3d.Magnitude(vector);
-		double num4 = Vector3d.Magnitude(vector2);
+		double dragFactor = 1.0;
+		double liftFactor = 1.0;
+		Vector3d velocity = new Vector3d(0.0, 0.0, 0.0);
+		Vector3d spin = new Vector3d(0.0, 0.0, 0.0);
+		Vector3d liftDir = new Vector3d(0.0, 0.0, 0.0);
+		Vector3d dragDir = new Vector3d(0.0, 0.0, 0.0);
+		velocity.x = Y[4] + this.mWind.x;
+		velocity.y = Y[5] + this.mWind.y;
+		velocity.z = Y[6] + this.mWind.z;
+		spin.x = Y[7];
+		spin.y = Y[8];
+		spin.z = Y[9];
+		double airSpeed = Vector3d.Magnitude(velocity);
+		double spinRate = Vector3d.Magnitude(spin);
 		// Below 0.1 ft/s of airspeed or 0.1 rad/s of spin, only gravity acts. This guard also
-		// keeps the divisions by num4 further down, and the vector normalisation, away from zero.
-		// Because airspeed is at least 0.1 here, the Reynolds term passed to CL is always
+		// keeps the divisions by spinRate further down, and the vector normalisation, away from
+		// zero. Because airspeed is at least 0.1 here, the Reynolds term passed to CL is always
 		// positive.
-		if (Math.Abs(num3) < 0.1 || Math.Abs(num4) < 0.1)
+		if (Math.Abs(airSpeed) < 0.1 || Math.Abs(spinRate) < 0.1)
 		{
 			F[1] = Y[4];
 			F[2] = Y[5];
@@ -638,30 +638,30 @@ public class VelvaniaSensor : MonoBehaviour
 			F[9] = 0.0;
 			return;
 		}
-		// num5 is the Reynolds number scaled down by 1e5. num6 is the spin ratio: surface speed
-		// (spin times radius) over airspeed. Both are inputs to the fitted drag and lift curves.
-		double num5 = num3 * (double)this.mBallDiam / this.Visc / 100000.0;
-		double num6 = num4 * (double)this.mBallDiam / 2.0 / num3;
-		double spinRpm = num4 / 6.283185307179586 * 60.0;
-		this.FDrag = num * this.CD(num5, spinRpm, num6) * this.Density * this.Area * num3 * num3 / 2.0;
-		this.FLift = num2 * this.CL(num5, spinRpm, num6) * this.Density * this.Area * num3 * num3 / 2.0;
-		vector.Normalize();
-		vector2.Normalize();
-		vector4 = -vector;
+		// reynolds is the Reynolds number scaled down by 1e5. spinRatio is surface speed (spin times
+		// radius) over airspeed. Both are inputs to the fitted drag and lift curves.
+		double reynolds = airSpeed * (double)this.mBallDiam / this.Visc / 100000.0;
+		double spinRatio = spinRate * (double)this.mBallDiam / 2.0 / airSpeed;
+		double spinRpm = spinRate / 6.283185307179586 * 60.0;
+		this.FDrag = dragFactor * this.CD(reynolds, spinRpm, spinRatio) * this.Density * this.Area * airSpeed * airSpeed / 2.0;
+		this.FLift = liftFactor * this.CL(reynolds, spinRpm, spinRatio) * this.Density * this.Area * airSpeed * airSpeed / 2.0;
+		velocity.Normalize();
+		spin.Normalize();
+		dragDir = -velocity;
 		// Lift acts along (-velocity) × spin, so backspin about +z on a ball moving +x gives a +y
 		// (upward) lift.
-		vector3 = Vector3d.Cross(-vector, vector2);
+		liftDir = Vector3d.Cross(-velocity, spin);
 		F[1] = Y[4];
 		F[2] = Y[5];
 		F[3] = Y[6];
-		F[4] = (vector4.x * this.FDrag + vector3.x * this.FLift) / this.Mass;
-		F[5] = (vector4.y * this.FDrag + vector3.y * this.FLift) / this.Mass - 32.174048;
-		F[6] = (vector4.z * this.FDrag + vector3.z * this.FLift) / this.Mass;
+		F[4] = (dragDir.x * this.FDrag + liftDir.x * this.FLift) / this.Mass;
+		F[5] = (dragDir.y * this.FDrag + liftDir.y * this.FLift) / this.Mass - 32.174048;
+		F[6] = (dragDir.z * this.FDrag + liftDir.z * this.FLift) / this.Mass;
 		// Spin decays in proportion to spin × speed / diameter, in the direction opposite the spin
-		// vector. Dividing Y[7..9] by num4 takes the unit spin direction.
-		F[7] = -2E-05 * num4 * num3 * 2.0 / (double)this.mBallDiam * Y[7] / num4;
-		F[8] = -2E-05 * num4 * num3 * 2.0 / (double)this.mBallDiam * Y[8] / num4;
-		F[9] = -2E-05 * num4 * num3 * 2.0 / (double)this.mBallDiam * Y[9] / num4;
+		// vector. Dividing Y[7..9] by spinRate takes the unit spin direction.
+		F[7] = -2E-05 * spinRate * airSpeed * 2.0 / (double)this.mBallDiam * Y[7] / spinRate;
+		F[8] = -2E-05 * spinRate * airSpeed * 2.0 / (double)this.mBallDiam * Y[8] / spinRate;
+		F[9] = -2E-05 * spinRate * airSpeed * 2.0 / (double)this.mBallDiam * Y[9] / spinRate;
 	}
 
 	/// <summary>

@@ -714,12 +714,12 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	private float GetClubSpeed(float ballSpeed)
 	{
-		bool flag = false;
+		bool bHighSpeed = false;
 		if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPS)
 		{
 			if (ballSpeed > 40f)
 			{
-				flag = true;
+				bHighSpeed = true;
 			}
 			ballSpeed *= 2.23694f;
 		}
@@ -727,13 +727,13 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			if (ballSpeed > 144f)
 			{
-				flag = true;
+				bHighSpeed = true;
 			}
 			ballSpeed *= 0.621371f;
 		}
 		else if (ballSpeed > 89.47745f)
 		{
-			flag = true;
+			bHighSpeed = true;
 		}
 		if (ballSpeed >= 140f)
 		{
@@ -783,7 +783,7 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			this.fClubSpeed = ballSpeed * 0.82f;
 		}
-		if (flag)
+		if (bHighSpeed)
 		{
 			this.fClubSpeed *= 1.059477f;
 		}
@@ -906,70 +906,70 @@ public class VelvaniaSensor : MonoBehaviour
 
 	/// <summary>
 	/// Impact model with a 200 g head mass (converted from grams to slugs) and a restitution that
-	/// falls by 0.0011 per mph. num2 is a fixed 10° offset in the attack angle. num10 is 2/5·m·r²,
-	/// the moment of inertia of a solid sphere. SpeedMPH passed on is in mph.
+	/// falls by 0.0011 per mph. attackOffset is a fixed 10° offset in the attack angle. inertia is
+	/// 2/5·m·r², the moment of inertia of a solid sphere. SpeedMPH passed on is in mph.
 	/// </summary>
 	private void GetClubData(float _ballSpeed, double LaunchAngle, double SideAngle, double BackSpin, double SideSpin)
 	{
-		double num = 200.0;
-		double num2 = 10.0;
-		double num3 = 0.0;
+		double headGrams = 200.0;
+		double attackOffset = 10.0;
+		double ballSpeed = 0.0;
 		if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPS)
 		{
-			num3 = (double)_ballSpeed * 3.28084;
+			ballSpeed = (double)_ballSpeed * 3.28084;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPH)
 		{
-			num3 = (double)_ballSpeed * 1.466667;
+			ballSpeed = (double)_ballSpeed * 1.466667;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.KPH)
 		{
-			num3 = (double)_ballSpeed * 0.911344;
+			ballSpeed = (double)_ballSpeed * 0.911344;
 		}
-		double num4 = 0.0;
-		double num6 = 0.0;
-		double num7 = 0.0;
-		double num8 = (double)this.mBallWeight / 16.0 / 32.174048;
-		double num9 = (double)(this.mBallDiam / 2f) / 12.0;
-		double num10 = 0.4 * num8 * num9 * num9;
-		double num11 = num / 28.349 / 16.0 / 32.174048;
+		double clubSpeedMph = 0.0;
+		double attackAngle = 0.0;
+		double faceAngle = 0.0;
+		double ballMass = (double)this.mBallWeight / 16.0 / 32.174048;
+		double ballRadius = (double)(this.mBallDiam / 2f) / 12.0;
+		double inertia = 0.4 * ballMass * ballRadius * ballRadius;
+		double headMass = headGrams / 28.349 / 16.0 / 32.174048;
 		// Restitution for example: 220 ft/s = 150 mph gives 1 − 0.165 = 0.835.
-		double num12 = 1.0 - 0.0011 * num3 * 3600.0 / 5280.0;
-		// rpm × 0.10472 gives rad/s, and I·ω/r gives the tangential impulse. num14 is the
-		// remaining normal momentum. It is NaN when the spin impulse exceeds the ball momentum.
-		double num13 = BackSpin * 0.10471975803375244 * num10 / num9;
-		double num14 = Math.Sqrt(num8 * num3 * (num8 * num3) - num13 * num13);
-		double num15 = (1.0 + num12) * num13 * (1.0 / num11 + 1.0 / num8 + num9 * num9 / num10);
-		num15 /= num14 * (1.0 / num11 + 1.0 / num8);
-		num15 = Math.Atan(num15) * 180.0 / Mathf.PI;
-		num4 = num13 * (1.0 / num11 + 1.0 / num8 + num9 * num9 / num10) / Math.Sin(num15 / 180.0 * Mathf.PI) * 3600.0 / 5280.0;
-		double num16 = Math.Atan2(num13, num14) * 57.29577791868205;
-		num6 = LaunchAngle + num16 - num2;
-		num13 = SideSpin * 0.10471975803375244 * num10 / num9;
-		num14 = Math.Sqrt(num8 * num3 * (num8 * num3) - num13 * num13);
-		num16 = Math.Atan2(num13, num14) * 57.29577791868205;
-		num7 = (1.0 + num12) * num13 * (1.0 / num11 + 1.0 / num8 + num9 * num9 / num10);
-		num7 /= num14 * (1.0 / num11 + 1.0 / num8);
-		num7 = Math.Atan(num7) * 57.29577791868205;
-		num7 *= -1.0;
-		double num17 = num7 - SideAngle - num16;
+		double restitution = 1.0 - 0.0011 * ballSpeed * 3600.0 / 5280.0;
+		// rpm × 0.10472 gives rad/s, and I·ω/r gives the tangential impulse. The remaining normal
+		// momentum is NaN when the spin impulse exceeds the ball momentum.
+		double spinImpulse = BackSpin * 0.10471975803375244 * inertia / ballRadius;
+		double normalMomentum = Math.Sqrt(ballMass * ballSpeed * (ballMass * ballSpeed) - spinImpulse * spinImpulse);
+		double impactAngle = (1.0 + restitution) * spinImpulse * (1.0 / headMass + 1.0 / ballMass + ballRadius * ballRadius / inertia);
+		impactAngle /= normalMomentum * (1.0 / headMass + 1.0 / ballMass);
+		impactAngle = Math.Atan(impactAngle) * 180.0 / Mathf.PI;
+		clubSpeedMph = spinImpulse * (1.0 / headMass + 1.0 / ballMass + ballRadius * ballRadius / inertia) / Math.Sin(impactAngle / 180.0 * Mathf.PI) * 3600.0 / 5280.0;
+		double spinAngle = Math.Atan2(spinImpulse, normalMomentum) * 57.29577791868205;
+		attackAngle = LaunchAngle + spinAngle - attackOffset;
+		spinImpulse = SideSpin * 0.10471975803375244 * inertia / ballRadius;
+		normalMomentum = Math.Sqrt(ballMass * ballSpeed * (ballMass * ballSpeed) - spinImpulse * spinImpulse);
+		spinAngle = Math.Atan2(spinImpulse, normalMomentum) * 57.29577791868205;
+		faceAngle = (1.0 + restitution) * spinImpulse * (1.0 / headMass + 1.0 / ballMass + ballRadius * ballRadius / inertia);
+		faceAngle /= normalMomentum * (1.0 / headMass + 1.0 / ballMass);
+		faceAngle = Math.Atan(faceAngle) * 57.29577791868205;
+		faceAngle *= -1.0;
+		double pathAngle = faceAngle - SideAngle - spinAngle;
 		// The path angle takes the sign of the launch side angle. A zero side angle keeps the
 		// computed sign.
 		if (SideAngle < 0.0)
 		{
-			num17 = -1.0 * Mathd.Abs(num17);
+			pathAngle = -1.0 * Mathd.Abs(pathAngle);
 		}
 		if (SideAngle > 0.0)
 		{
-			num17 = Mathd.Abs(num17);
+			pathAngle = Mathd.Abs(pathAngle);
 		}
-		double num18 = LaunchAngle + num16 - num15;
+		double spinAttackAngle = LaunchAngle + spinAngle - impactAngle;
 		// When the two attack-angle estimates differ by more than 2.5°, the spin-based one wins.
-		if (Mathd.Abs(num18 - num6) > 2.5)
+		if (Mathd.Abs(spinAttackAngle - attackAngle) > 2.5)
 		{
-			num6 = num18;
+			attackAngle = spinAttackAngle;
 		}
-		this.UpdateClubInfo(num17, num7, num6, (float)num4);
+		this.UpdateClubInfo(pathAngle, faceAngle, attackAngle, (float)clubSpeedMph);
 	}
 
 	private void InitLanguageSetting()
@@ -1407,18 +1407,18 @@ public class VelvaniaSensor : MonoBehaviour
 
 	private void UpdateOffLine(double offline)
 	{
-		double num = Mathd.Abs(offline);
+		double distance = Mathd.Abs(offline);
 		if (offline > 0.0)
 		{
-			GameObject.Find("offLine").GetComponent<UILabel>().text = num.ToString("0.0") + " R";
+			GameObject.Find("offLine").GetComponent<UILabel>().text = distance.ToString("0.0") + " R";
 			return;
 		}
 		if (offline < 0.0)
 		{
-			GameObject.Find("offLine").GetComponent<UILabel>().text = num.ToString("0.0") + " L";
+			GameObject.Find("offLine").GetComponent<UILabel>().text = distance.ToString("0.0") + " L";
 			return;
 		}
-		GameObject.Find("offLine").GetComponent<UILabel>().text = num.ToString("0.0");
+		GameObject.Find("offLine").GetComponent<UILabel>().text = distance.ToString("0.0");
 	}
 
 	/// <summary>
@@ -1428,21 +1428,21 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	private void ResetDistanceIndicatorText(float carry, double Peak)
 	{
-		float num = Mathf.Ceil(carry) / 4f;
-		float num2 = Mathf.Ceil(carry) + num * 0.1f;
+		float step = Mathf.Ceil(carry) / 4f;
+		float end = Mathf.Ceil(carry) + step * 0.1f;
 		if (VelvaniaSensor.drawView.bIsLastPointLeft)
 		{
-			num2 = Mathf.Ceil(carry) - num * 0.1f;
+			end = Mathf.Ceil(carry) - step * 0.1f;
 		}
-		float num3 = (num2 + num2 * 0.1f) / 3f;
+		float dStep = (end + end * 0.1f) / 3f;
 		if (VelvaniaSensor.drawView.bIsLastPointLeft)
 		{
-			num3 = (num2 - num2 * 0.1f) / 3f;
+			dStep = (end - end * 0.1f) / 3f;
 		}
-		int num4 = 1;
-		float value = num3 * (float)num4;
-		num4++;
-		if (num3 >= 10f)
+		int nMark = 1;
+		float value = dStep * (float)nMark;
+		nMark++;
+		if (dStep >= 10f)
 		{
 			GameObject.Find("d100").GetComponent<UILabel>().text = value.ToString("0");
 		}
@@ -1450,9 +1450,9 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			GameObject.Find("d100").GetComponent<UILabel>().text = value.ToString("0.0");
 		}
-		value = num3 * (float)num4;
-		num4++;
-		if (num3 >= 10f)
+		value = dStep * (float)nMark;
+		nMark++;
+		if (dStep >= 10f)
 		{
 			GameObject.Find("d200").GetComponent<UILabel>().text = value.ToString("0");
 		}
@@ -1460,8 +1460,8 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			GameObject.Find("d200").GetComponent<UILabel>().text = value.ToString("0.0");
 		}
-		value = num3 * (float)num4;
-		if (num3 >= 10f)
+		value = dStep * (float)nMark;
+		if (dStep >= 10f)
 		{
 			GameObject.Find("d300").GetComponent<UILabel>().text = value.ToString("0");
 		}
@@ -1473,43 +1473,43 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			this.s400Obj.SetActive(true);
 		}
-		if (num2 >= 10f)
+		if (end >= 10f)
 		{
-			this.s400Obj.GetComponent<UILabel>().text = num2.ToString("0");
+			this.s400Obj.GetComponent<UILabel>().text = end.ToString("0");
 		}
 		else
 		{
-			this.s400Obj.GetComponent<UILabel>().text = num2.ToString("0.0");
+			this.s400Obj.GetComponent<UILabel>().text = end.ToString("0.0");
 		}
 		if (!this.s300Obj.activeSelf)
 		{
 			this.s300Obj.SetActive(true);
 		}
-		float num5 = num2 - num;
-		if (num2 >= 10f)
+		float s300Value = end - step;
+		if (end >= 10f)
 		{
-			this.s300Obj.GetComponent<UILabel>().text = num5.ToString("0");
+			this.s300Obj.GetComponent<UILabel>().text = s300Value.ToString("0");
 		}
 		else
 		{
-			this.s300Obj.GetComponent<UILabel>().text = num5.ToString("0.0");
+			this.s300Obj.GetComponent<UILabel>().text = s300Value.ToString("0.0");
 		}
-		float num6 = num2 - num * 2f;
-		if (num2 >= 10f)
+		float s200Value = end - step * 2f;
+		if (end >= 10f)
 		{
-			this.s200Obj.GetComponent<UILabel>().text = num6.ToString("0");
+			this.s200Obj.GetComponent<UILabel>().text = s200Value.ToString("0");
 		}
 		else
 		{
-			this.s200Obj.GetComponent<UILabel>().text = num6.ToString("0.0");
+			this.s200Obj.GetComponent<UILabel>().text = s200Value.ToString("0.0");
 		}
-		float num7 = num2 - num * 3f;
-		if (num2 >= 10f)
+		float s100Value = end - step * 3f;
+		if (end >= 10f)
 		{
-			this.s100Obj.GetComponent<UILabel>().text = num7.ToString("0");
+			this.s100Obj.GetComponent<UILabel>().text = s100Value.ToString("0");
 			return;
 		}
-		this.s100Obj.GetComponent<UILabel>().text = num7.ToString("0.0");
+		this.s100Obj.GetComponent<UILabel>().text = s100Value.ToString("0.0");
 	}
 
 	private void UpdatePeakHeightAndDescAngle(double peakHeight, double descAngle)
@@ -1568,50 +1568,50 @@ public class VelvaniaSensor : MonoBehaviour
 		}
 		// Bracket factors use the raw m/s ball speed. Speeds at or above 55 also get the 0.958
 		// factor on top of their bracket's factor. Speeds of 30 or less get 1.128.
-		float num = this.verifyClubSpeed(SpeedMPH);
+		float clubSpeed = this.verifyClubSpeed(SpeedMPH);
 		if (this.fBallSpeedMPS > 35f && this.fBallSpeedMPS <= 50f)
 		{
-			num *= 1.07f;
+			clubSpeed *= 1.07f;
 		}
 		else if (this.fBallSpeedMPS > 50f && this.fBallSpeedMPS <= 60f)
 		{
-			num *= 1.06f;
+			clubSpeed *= 1.06f;
 		}
 		else if (this.fBallSpeedMPS > 60f && this.fBallSpeedMPS <= 70f)
 		{
-			num *= 1.07f;
+			clubSpeed *= 1.07f;
 		}
 		else if (this.fBallSpeedMPS > 70f && this.fBallSpeedMPS <= 75f)
 		{
-			num *= 1.08f;
+			clubSpeed *= 1.08f;
 		}
 		else if (this.fBallSpeedMPS > 75f && this.fBallSpeedMPS <= 80f)
 		{
-			num *= 1.1f;
+			clubSpeed *= 1.1f;
 		}
 		else if (this.fBallSpeedMPS > 80f && this.fBallSpeedMPS <= 95f)
 		{
-			num *= 1.13f;
+			clubSpeed *= 1.13f;
 		}
 		if (this.fBallSpeedMPS <= 30f)
 		{
-			num *= 1.128f;
+			clubSpeed *= 1.128f;
 		}
 		if (this.fBallSpeedMPS >= 55f)
 		{
-			num *= 0.958f;
+			clubSpeed *= 0.958f;
 		}
 		if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPH)
 		{
-			this.fClubSpeed = num * 2.23694f;
+			this.fClubSpeed = clubSpeed * 2.23694f;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.KPH)
 		{
-			this.fClubSpeed = num * 3.6f;
+			this.fClubSpeed = clubSpeed * 3.6f;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPS)
 		{
-			this.fClubSpeed = num;
+			this.fClubSpeed = clubSpeed;
 		}
 		this.lblClubSpeed.text = this.fClubSpeed.ToString("0.0");
 	}
@@ -1643,9 +1643,9 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	public bool IsHardwareUpdateAvailable()
 	{
-		float num = 1.8f;
-		VelvaniaPlugin.OutputDebugString("Current: " + num.ToString() + " Sensor Ver: " + this.VelvaniaPluginScript.gpGetFirmwareVersion().ToString());
-		return (double)this.VelvaniaPluginScript.gpGetFirmwareVersion() < (double)num;
+		float latestVersion = 1.8f;
+		VelvaniaPlugin.OutputDebugString("Current: " + latestVersion.ToString() + " Sensor Ver: " + this.VelvaniaPluginScript.gpGetFirmwareVersion().ToString());
+		return (double)this.VelvaniaPluginScript.gpGetFirmwareVersion() < (double)latestVersion;
 	}
 
 	private void SetFirmwareUpgrade(float ver)
@@ -1673,23 +1673,23 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	private float getTrajLineSubScale(float carry)
 	{
-		float result = carry;
-		float result2 = 1f;
+		float carryYards = carry;
+		float scale = 1f;
 		if (VelvaniaSensor.MeterInCarry)
 		{
-			result = carry * 1.09361f;
+			carryYards = carry * 1.09361f;
 		}
 		for (int i = 9; i >= 0; i--)
 		{
-			float num = 100f + 20f * (float)i;
-			num *= DistanceConfigMgr.GetCarryAdjustRate(i) * 0.1f * 2f + 0.9f;
-			if (result > num)
+			float threshold = 100f + 20f * (float)i;
+			threshold *= DistanceConfigMgr.GetCarryAdjustRate(i) * 0.1f * 2f + 0.9f;
+			if (carryYards > threshold)
 			{
-				result2 = DistanceConfigMgr.GetCarryAdjustRate(i) * 0.1f * 2f + 0.9f;
+				scale = DistanceConfigMgr.GetCarryAdjustRate(i) * 0.1f * 2f + 0.9f;
 				break;
 			}
 		}
-		return result2;
+		return scale;
 	}
 
 	private void DrawTestLine(int count)
@@ -1738,25 +1738,25 @@ public class VelvaniaSensor : MonoBehaviour
 			this.objRefLaser.GetComponent<UISprite>().alpha = 1f;
 			VelvaniaSensor.timeCheckTime = Time.time;
 		}
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		int num4 = 0;
-		this.VelvaniaPluginScript.gpGetSpeedRelatedData(ref num, ref num2, ref num3, ref num4);
+		float speed = 0f;
+		float vAngle = 0f;
+		float hAngle = 0f;
+		int ballPos = 0;
+		this.VelvaniaPluginScript.gpGetSpeedRelatedData(ref speed, ref vAngle, ref hAngle, ref ballPos);
 		VelvaniaPlugin.OutputDebugString(string.Concat(new object[]
 		{
 			"[Dalvirel_shot] OnSpeedDataReady => [",
-			num,
+			speed,
 			"] [",
-			num2,
+			vAngle,
 			"] [",
-			num3,
+			hAngle,
 			"] [",
-			num4,
+			ballPos,
 			"]"
 		}));
 		// Speed below 1 counts as a false trigger. Same reset-and-rearm as in OnSpinDataReady.
-		if (num < 1f)
+		if (speed < 1f)
 		{
 			this.prvEventType = VelvaniaPlugin.RIPEEventType.dalvirel_EVT_CB_READY_DEVICE_INFO;
 			base.StartCoroutine(this.ArmSensor());
@@ -1764,10 +1764,10 @@ public class VelvaniaSensor : MonoBehaviour
 		}
 		// fBallSpeedMPS keeps the raw sensor value in m/s for the club speed brackets. fBallSpeed
 		// is converted to the display unit.
-		this.fBallSpeedMPS = (this.fBallSpeed = num);
-		this.fVerticalAngle = num2;
-		this.fHorizontalAngle = num3;
-		this.BallPos = num4;
+		this.fBallSpeedMPS = (this.fBallSpeed = speed);
+		this.fVerticalAngle = vAngle;
+		this.fHorizontalAngle = hAngle;
+		this.BallPos = ballPos;
 		if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPH)
 		{
 			this.fBallSpeed *= 2.23694f;
@@ -1797,31 +1797,31 @@ public class VelvaniaSensor : MonoBehaviour
 		// The frame rate is raised only while a shot is processed and dropped back to 15 on both
 		// exits.
 		Application.targetFrameRate = 60;
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = 0f;
-		float num6 = 0f;
+		float sideSpin = 0f;
+		float backSpin = 0f;
+		float totalSpin = 0f;
+		float spinAxis = 0f;
+		float carry = 0f;
+		float peakHeight = 0f;
 		float outOffLine = 0f;
-		this.VelvaniaPluginScript.gpGetSpinRelatedData(ref num2, ref num, ref num3, ref num4, ref num5, ref num6, ref outOffLine);
-		VelvaniaPlugin.OutputDebugString("[Dalvirel_shot] OnSpinDataReady => [" + num5 + "]");
+		this.VelvaniaPluginScript.gpGetSpinRelatedData(ref backSpin, ref sideSpin, ref totalSpin, ref spinAxis, ref carry, ref peakHeight, ref outOffLine);
+		VelvaniaPlugin.OutputDebugString("[Dalvirel_shot] OnSpinDataReady => [" + carry + "]");
 		// A carry below 1 counts as no shot. prvEventType is reset so the next identical status
 		// from the plugin is seen as a change in Update, and the sensor is re-armed.
-		if (num5 < 1f)
+		if (carry < 1f)
 		{
 			this.prvEventType = VelvaniaPlugin.RIPEEventType.dalvirel_EVT_CB_READY_DEVICE_INFO;
 			Application.targetFrameRate = 15;
 			base.StartCoroutine(this.ArmSensor());
 			return;
 		}
-		this.fSideSpin = num;
-		this.fBackSpin = num2;
-		this.fTotalSpin = num3;
-		this.fSpinAxis = num4;
-		this.PeakHeight = (double)num6;
+		this.fSideSpin = sideSpin;
+		this.fBackSpin = backSpin;
+		this.fTotalSpin = totalSpin;
+		this.fSpinAxis = spinAxis;
+		this.PeakHeight = (double)peakHeight;
 		this.OffLine = outOffLine;
-		this.fCarryBeforeAdjust = num5;
+		this.fCarryBeforeAdjust = carry;
 		this.fCarryFromSensor = this.fCarryBeforeAdjust;
 		// Adjustment must run before the yard conversion below, because AdjustCarry treats its
 		// input as meters.
@@ -1832,18 +1832,18 @@ public class VelvaniaSensor : MonoBehaviour
 			this.fCarryBeforeAdjust *= 1.09361f;
 		}
 		this.lblCarry.text = this.fCarryFromSensor.ToString("0.0");
-		UILabel component = GameObject.Find("SideSpin_Dir").GetComponent<UILabel>();
+		UILabel lblSideSpinDir = GameObject.Find("SideSpin_Dir").GetComponent<UILabel>();
 		if (this.fSideSpin < 0f)
 		{
-			component.text = "L";
+			lblSideSpinDir.text = "L";
 		}
 		else if (this.fSideSpin > 0f)
 		{
-			component.text = "R";
+			lblSideSpinDir.text = "R";
 		}
 		else
 		{
-			component.text = " ";
+			lblSideSpinDir.text = " ";
 		}
 		float num7 = Math.Abs(this.fSideSpin);
 		this.lblSideSpin.text = num7.ToString("0");
@@ -1932,15 +1932,15 @@ public class VelvaniaSensor : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		VelvaniaPlugin.SetArm();
 		yield return new WaitForSeconds(1.5f);
-		bool flag = this.VelvaniaPluginScript.gpIsAPMode();
-		UILabel component = GameObject.Find("APModeToggle_txt").GetComponent<UILabel>();
-		if (flag)
+		bool bAPMode = this.VelvaniaPluginScript.gpIsAPMode();
+		UILabel lblAPMode = GameObject.Find("APModeToggle_txt").GetComponent<UILabel>();
+		if (bAPMode)
 		{
-			component.text = LocalizationText.GetText("disableAP");
+			lblAPMode.text = LocalizationText.GetText("disableAP");
 		}
 		else
 		{
-			component.text = LocalizationText.GetText("enableAP");
+			lblAPMode.text = LocalizationText.GetText("enableAP");
 		}
 		yield return new WaitForSeconds(1f);
 		if (VelvaniaPlugin.bIsPSCMode)

@@ -30,11 +30,11 @@ public class VelvaniaSensor : MonoBehaviour
 		this.sprConnectBtn = GameObject.Find("btnDiscover").GetComponent<UISprite>();
 		// The layout offsets are authored for a 768-pixel-high screen and scale with the real
 		// height. At 1536 px, ratio is 0.5, so 358 becomes 716 px.
-		float ratio = 768f / (float)Screen.height;
-		VelvaniaSensor.drawView.topX = (float)(Screen.width / 2) - 358f / ratio;
-		VelvaniaSensor.drawView.topY = (float)(Screen.height / 2) - 372f / ratio;
-		VelvaniaSensor.drawView.sideX = (float)(Screen.width / 2) + 502f / ratio;
-		VelvaniaSensor.drawView.sideY = (float)(Screen.height / 2) + 142f / ratio;
+		float ratio = 768f / Screen.height;
+		VelvaniaSensor.drawView.topX = Screen.width / 2 - 358f / ratio;
+		VelvaniaSensor.drawView.topY = Screen.height / 2 - 372f / ratio;
+		VelvaniaSensor.drawView.sideX = Screen.width / 2 + 502f / ratio;
+		VelvaniaSensor.drawView.sideY = Screen.height / 2 + 142f / ratio;
 		this.fBallSpeed = (this.fSideSpin = (this.fBackSpin = (this.fHorizontalAngle = (this.fVerticalAngle = (this.fCarryFromSensor = (this.fCarryBeforeAdjust = 0f))))));
 		this.TrajDownRange = new double[2010];
 		this.TrajOffLine = new double[2010];
@@ -52,16 +52,16 @@ public class VelvaniaSensor : MonoBehaviour
 		this.InitialHAG = 0.84;
 		// Ball diameter is 0.14 ft (1.68 in), so the area is πd²/4 in square feet. Mass converts
 		// 1.62 oz to pounds and then to slugs.
-		this.Area = 0.7853981633974483 * (double)Mathf.Pow(this.mBallDiam, 2f);
-		this.Mass = (double)(this.mBallWeight / 16f) / 32.174048;
+		this.Area = 0.7853981633974483 * Mathf.Pow(this.mBallDiam, 2f);
+		this.Mass = this.mBallWeight / 16f / 32.174048;
 		// Pressure in inches of mercury, reduced for altitude in feet. It equals the barometer
 		// value at an altitude of 0.
-		double pressure = (double)(this.mBarometer * Mathf.Pow(1f - 6.8763E-06f * this.mAltitude, 5.2558f));
+		double pressure = this.mBarometer * Mathf.Pow(1f - 6.8763E-06f * this.mAltitude, 5.2558f);
 		// Air density from pressure, temperature (°F) and humidity (%). At the defaults, 2.31 −
 		// 0.0156 + 0.025 − 0.0011 ≈ 2.318, which becomes 0.002318 after the division below.
-		this.Density = 2.31 + (0.144 - 0.0002 * ((double)this.mTemperature - 50.0)) * (pressure - 30.12) / 1.8 - 0.005 * ((double)this.mTemperature - 75.0) - (0.01 + 0.0005 * ((double)this.mTemperature - 50.0)) * ((double)this.mHumidity - 45.0) / 90.0;
+		this.Density = 2.31 + (0.144 - 0.0002 * (this.mTemperature - 50.0)) * (pressure - 30.12) / 1.8 - 0.005 * (this.mTemperature - 75.0) - (0.01 + 0.0005 * (this.mTemperature - 50.0)) * (this.mHumidity - 45.0) / 90.0;
 		this.Density /= 1000.0;
-		this.Visc = 232.9 * (double)Mathf.Pow(10f, -7f) * (double)Mathf.Pow(this.mTemperature + 459.9f, 1.5f) / ((double)this.mTemperature + 675.9) / this.Density / 1000.0;
+		this.Visc = 232.9 * Mathf.Pow(10f, -7f) * Mathf.Pow(this.mTemperature + 459.9f, 1.5f) / (this.mTemperature + 675.9) / this.Density / 1000.0;
 		this.mWind = new Vector3d(0.0, 0.0, 0.0);
 		this.IsRightHanded = true;
 		VelvaniaSensor.eBallSpeedUnit = VelvaniaSensor.BALLSPEEDUNIT.MPS;
@@ -108,7 +108,7 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	private double Bounce()
 	{
-		double radius = (double)this.mBallDiam / 2.0;
+		double radius = this.mBallDiam / 2.0;
 		double speed = Mathd.Sqrt(this.IC[4] * this.IC[4] + this.IC[5] * this.IC[5] + this.IC[6] * this.IC[6]);
 		double spin = Mathd.Sqrt(this.IC[7] * this.IC[7] + this.IC[8] * this.IC[8] + this.IC[9] * this.IC[9]);
 		double descentAngle = Mathd.Abs(Mathd.Atan(this.IC[5] / Mathd.Sqrt(this.IC[4] * this.IC[4] + this.IC[6] * this.IC[6])));
@@ -135,7 +135,7 @@ public class VelvaniaSensor : MonoBehaviour
 		// every 0.6 s and never during an upgrade.
 		if (eventType == VelvaniaPlugin.RIPEEventType.dalvirel_EVT_CB_ROLL_TILT)
 		{
-			if (this.winHWUpgrade.GetComponent<HWUpgrade>().IsUpgradeInProgress || (double)this.BoxStatusUpdatedTime < 0.6)
+			if (this.winHWUpgrade.GetComponent<HWUpgrade>().IsUpgradeInProgress || this.BoxStatusUpdatedTime < 0.6)
 			{
 				return;
 			}
@@ -318,7 +318,7 @@ public class VelvaniaSensor : MonoBehaviour
 		float carryYards = carry * 1.09361f;
 		for (int i = 9; i >= 0; i--)
 		{
-			float threshold = 100f + 20f * (float)i;
+			float threshold = 100f + 20f * i;
 			if (carryYards > threshold)
 			{
 				result = carry * (DistanceConfigMgr.GetCarryAdjustRate(i) * 0.1f * 2f + 0.9f);
@@ -382,7 +382,7 @@ public class VelvaniaSensor : MonoBehaviour
 			{
 				this.OffLine *= 1.09361f;
 			}
-			this.UpdateOffLine((double)this.OffLine);
+			this.UpdateOffLine(this.OffLine);
 		}
 	}
 
@@ -393,21 +393,21 @@ public class VelvaniaSensor : MonoBehaviour
 		double speed = 0.0;
 		if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPH)
 		{
-			speed = 1.466667 * (double)_ballSpeed;
+			speed = 1.466667 * _ballSpeed;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.KPH)
 		{
-			speed = 0.911344 * (double)_ballSpeed;
+			speed = 0.911344 * _ballSpeed;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPS)
 		{
-			speed = 3.28084 * (double)_ballSpeed;
+			speed = 3.28084 * _ballSpeed;
 		}
 		this.Total = (this.TDisp = (this.Carry = (this.CDisp = 0.0)));
-		double launchAngle = (double)_launchAngle * 0.017453292519943295;
-		double sideAngle = (double)_sideAngle * 0.017453292519943295;
-		double sideSpin = (double)_sideSpin;
-		double backSpin = (double)_backSpin;
+		double launchAngle = _launchAngle * 0.017453292519943295;
+		double sideAngle = _sideAngle * 0.017453292519943295;
+		double sideSpin = _sideSpin;
+		double backSpin = _backSpin;
 		for (int i = 0; i < 2010; i++)
 		{
 			this.TrajDownRange[i] = 0.0;
@@ -451,13 +451,13 @@ public class VelvaniaSensor : MonoBehaviour
 		// after that.
 		for (int i = 1; i < 20; i++)
 		{
-			double fraction = (double)((float)i);
+			double fraction = i;
 			fraction /= fraction + 1.0;
 			this.TrajDownRange[this.TrajDt] = landDownRange + fraction * rollDownRange;
 			this.TrajOffLine[this.TrajDt] = landOffLine + fraction * rollOffLine;
 			if (i < 10)
 			{
-				this.TrajHeight[this.TrajDt] = 2.0 / fraction * Math.Sin((double)i * Math.PI / 10.0);
+				this.TrajHeight[this.TrajDt] = 2.0 / fraction * Math.Sin(i * Math.PI / 10.0);
 			}
 			else
 			{
@@ -485,7 +485,7 @@ public class VelvaniaSensor : MonoBehaviour
 			run = Mathd.Abs(run);
 		}
 		this.UpdateTotalDistance(run);
-		this.GetClubData(this.fBallSpeed, (double)this.fVerticalAngle, (double)this.fHorizontalAngle, (double)this.fBackSpin, (double)this.fSideSpin);
+		this.GetClubData(this.fBallSpeed, this.fVerticalAngle, this.fHorizontalAngle, this.fBackSpin, this.fSideSpin);
 		float[] shotData = new float[]
 		{
 			this.fBallSpeed,
@@ -523,7 +523,7 @@ public class VelvaniaSensor : MonoBehaviour
 		// Slots 1..9 hold the state, and slot 0 is never used. Slots 1-3 are position in feet (1
 		// downrange, 2 height, 3 offline). Slots 4-6 are velocity in ft/s. Slots 7-9 are spin in
 		// rad/s.
-		for (long k = 1L; (double)k <= nEquations; k++)
+		for (long k = 1L; k <= nEquations; k++)
 		{
 			state[k] = this.IC[k];
 		}
@@ -534,34 +534,34 @@ public class VelvaniaSensor : MonoBehaviour
 		// appends inside the 2010-slot arrays (1985 + 20 = 2005).
 		while (state[2] > 0.0 && this.TrajDt < 1985)
 		{
-			for (long k = 1L; (double)k <= nEquations; k++)
+			for (long k = 1L; k <= nEquations; k++)
 			{
 				stageState[k] = state[k];
 			}
 			tStage = t;
 			this.TrajEqu(tStage, stageState, deriv);
-			for (long k = 1L; (double)k <= nEquations; k++)
+			for (long k = 1L; k <= nEquations; k++)
 			{
 				k1[k] = deriv[k] * dt;
 				stageState[k] = state[k] + k1[k] / 2.0;
 			}
 			tStage = t + dt / 2.0;
 			this.TrajEqu(tStage, stageState, deriv);
-			for (long k = 1L; (double)k <= nEquations; k++)
+			for (long k = 1L; k <= nEquations; k++)
 			{
 				k2[k] = deriv[k] * dt;
 				stageState[k] = state[k] + k2[k] / 2.0;
 			}
 			tStage = t + dt / 2.0;
 			this.TrajEqu(tStage, stageState, deriv);
-			for (long k = 1L; (double)k <= nEquations; k++)
+			for (long k = 1L; k <= nEquations; k++)
 			{
 				k3[k] = deriv[k] * dt;
 				stageState[k] = state[k] + k3[k];
 			}
 			tStage = t + dt;
 			this.TrajEqu(tStage, stageState, deriv);
-			for (long k = 1L; (double)k <= nEquations; k++)
+			for (long k = 1L; k <= nEquations; k++)
 			{
 				k4[k] = dt * deriv[k];
 				prevState[k] = state[k];
@@ -590,7 +590,7 @@ public class VelvaniaSensor : MonoBehaviour
 		if (Math.Abs(state[2]) > 0.0)
 		{
 			tend = t - dt + dt * -prevState[2] / (state[2] - prevState[2]);
-			for (long k = 1L; (double)k <= nEquations; k++)
+			for (long k = 1L; k <= nEquations; k++)
 			{
 				this.RES[k] = prevState[k] + (state[k] - prevState[k]) * -prevState[2] / (state[2] - prevState[2]);
 			}
@@ -599,7 +599,7 @@ public class VelvaniaSensor : MonoBehaviour
 		// Reached only when the final height is exactly zero. The previous step's state is then
 		// used as the landing state.
 		tend = t;
-		for (long k = 1L; (double)k <= nEquations; k++)
+		for (long k = 1L; k <= nEquations; k++)
 		{
 			this.RES[k] = prevState[k];
 		}
@@ -640,8 +640,8 @@ public class VelvaniaSensor : MonoBehaviour
 		}
 		// reynolds is the Reynolds number scaled down by 1e5. spinRatio is surface speed (spin times
 		// radius) over airspeed. Both are inputs to the fitted drag and lift curves.
-		double reynolds = airSpeed * (double)this.mBallDiam / this.Visc / 100000.0;
-		double spinRatio = spinRate * (double)this.mBallDiam / 2.0 / airSpeed;
+		double reynolds = airSpeed * this.mBallDiam / this.Visc / 100000.0;
+		double spinRatio = spinRate * this.mBallDiam / 2.0 / airSpeed;
 		double spinRpm = spinRate / 6.283185307179586 * 60.0;
 		this.FDrag = dragFactor * this.CD(reynolds, spinRpm, spinRatio) * this.Density * this.Area * airSpeed * airSpeed / 2.0;
 		this.FLift = liftFactor * this.CL(reynolds, spinRpm, spinRatio) * this.Density * this.Area * airSpeed * airSpeed / 2.0;
@@ -659,9 +659,9 @@ public class VelvaniaSensor : MonoBehaviour
 		F[6] = (dragDir.z * this.FDrag + liftDir.z * this.FLift) / this.Mass;
 		// Spin decays in proportion to spin × speed / diameter, in the direction opposite the spin
 		// vector. Dividing Y[7..9] by spinRate takes the unit spin direction.
-		F[7] = -2E-05 * spinRate * airSpeed * 2.0 / (double)this.mBallDiam * Y[7] / spinRate;
-		F[8] = -2E-05 * spinRate * airSpeed * 2.0 / (double)this.mBallDiam * Y[8] / spinRate;
-		F[9] = -2E-05 * spinRate * airSpeed * 2.0 / (double)this.mBallDiam * Y[9] / spinRate;
+		F[7] = -2E-05 * spinRate * airSpeed * 2.0 / this.mBallDiam * Y[7] / spinRate;
+		F[8] = -2E-05 * spinRate * airSpeed * 2.0 / this.mBallDiam * Y[8] / spinRate;
+		F[9] = -2E-05 * spinRate * airSpeed * 2.0 / this.mBallDiam * Y[9] / spinRate;
 	}
 
 	/// <summary>
@@ -916,21 +916,21 @@ public class VelvaniaSensor : MonoBehaviour
 		double ballSpeed = 0.0;
 		if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPS)
 		{
-			ballSpeed = (double)_ballSpeed * 3.28084;
+			ballSpeed = _ballSpeed * 3.28084;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.MPH)
 		{
-			ballSpeed = (double)_ballSpeed * 1.466667;
+			ballSpeed = _ballSpeed * 1.466667;
 		}
 		else if (VelvaniaSensor.eBallSpeedUnit == VelvaniaSensor.BALLSPEEDUNIT.KPH)
 		{
-			ballSpeed = (double)_ballSpeed * 0.911344;
+			ballSpeed = _ballSpeed * 0.911344;
 		}
 		double clubSpeedMph = 0.0;
 		double attackAngle = 0.0;
 		double faceAngle = 0.0;
-		double ballMass = (double)this.mBallWeight / 16.0 / 32.174048;
-		double ballRadius = (double)(this.mBallDiam / 2f) / 12.0;
+		double ballMass = this.mBallWeight / 16.0 / 32.174048;
+		double ballRadius = this.mBallDiam / 2f / 12.0;
 		double inertia = 0.4 * ballMass * ballRadius * ballRadius;
 		double headMass = headGrams / 28.349 / 16.0 / 32.174048;
 		// Restitution for example: 220 ft/s = 150 mph gives 1 − 0.165 = 0.835.
@@ -1358,7 +1358,7 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	private void UpdateTrajCurveType(float sideSpin)
 	{
-		if ((double)sideSpin > 500.0)
+		if (sideSpin > 500.0)
 		{
 			if (this.IsRightHanded)
 			{
@@ -1368,7 +1368,7 @@ public class VelvaniaSensor : MonoBehaviour
 			GameObject.Find("ballCurve").GetComponent<UILabel>().text = LocalizationText.GetText("HOOK");
 			return;
 		}
-		else if ((double)sideSpin > 200.0)
+		else if (sideSpin > 200.0)
 		{
 			if (this.IsRightHanded)
 			{
@@ -1378,12 +1378,12 @@ public class VelvaniaSensor : MonoBehaviour
 			GameObject.Find("ballCurve").GetComponent<UILabel>().text = LocalizationText.GetText("DRAW");
 			return;
 		}
-		else if ((double)sideSpin >= -200.0)
+		else if (sideSpin >= -200.0)
 		{
 			GameObject.Find("ballCurve").GetComponent<UILabel>().text = LocalizationText.GetText("STRAIGHT");
 			return;
 		}
-		else if ((double)sideSpin >= -500.0)
+		else if (sideSpin >= -500.0)
 		{
 			if (this.IsRightHanded)
 			{
@@ -1440,7 +1440,7 @@ public class VelvaniaSensor : MonoBehaviour
 			dStep = (end - end * 0.1f) / 3f;
 		}
 		int nMark = 1;
-		float value = dStep * (float)nMark;
+		float value = dStep * nMark;
 		nMark++;
 		if (dStep >= 10f)
 		{
@@ -1450,7 +1450,7 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			GameObject.Find("d100").GetComponent<UILabel>().text = value.ToString("0.0");
 		}
-		value = dStep * (float)nMark;
+		value = dStep * nMark;
 		nMark++;
 		if (dStep >= 10f)
 		{
@@ -1460,7 +1460,7 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			GameObject.Find("d200").GetComponent<UILabel>().text = value.ToString("0.0");
 		}
-		value = dStep * (float)nMark;
+		value = dStep * nMark;
 		if (dStep >= 10f)
 		{
 			GameObject.Find("d300").GetComponent<UILabel>().text = value.ToString("0");
@@ -1533,7 +1533,7 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			run *= 0.9144;
 		}
-		run *= (double)DistanceConfigMgr.GetCarryAdjustRate(10);
+		run *= DistanceConfigMgr.GetCarryAdjustRate(10);
 		this.fTotalByPhyx = (float)run + this.fCarryFromSensor;
 		this.lblTotal.text = this.fTotalByPhyx.ToString("0.0");
 	}
@@ -1645,7 +1645,7 @@ public class VelvaniaSensor : MonoBehaviour
 	{
 		float latestVersion = 1.8f;
 		VelvaniaPlugin.OutputDebugString("Current: " + latestVersion.ToString() + " Sensor Ver: " + this.VelvaniaPluginScript.gpGetFirmwareVersion().ToString());
-		return (double)this.VelvaniaPluginScript.gpGetFirmwareVersion() < (double)latestVersion;
+		return this.VelvaniaPluginScript.gpGetFirmwareVersion() < latestVersion;
 	}
 
 	private void SetFirmwareUpgrade(float ver)
@@ -1681,7 +1681,7 @@ public class VelvaniaSensor : MonoBehaviour
 		}
 		for (int i = 9; i >= 0; i--)
 		{
-			float threshold = 100f + 20f * (float)i;
+			float threshold = 100f + 20f * i;
 			threshold *= DistanceConfigMgr.GetCarryAdjustRate(i) * 0.1f * 2f + 0.9f;
 			if (carryYards > threshold)
 			{
@@ -1819,7 +1819,7 @@ public class VelvaniaSensor : MonoBehaviour
 		this.fBackSpin = backSpin;
 		this.fTotalSpin = totalSpin;
 		this.fSpinAxis = spinAxis;
-		this.PeakHeight = (double)peakHeight;
+		this.PeakHeight = peakHeight;
 		this.OffLine = outOffLine;
 		this.fCarryBeforeAdjust = carry;
 		this.fCarryFromSensor = this.fCarryBeforeAdjust;
@@ -1991,7 +1991,7 @@ public class VelvaniaSensor : MonoBehaviour
 		this.lblTotal.text = this.fTotalByPhyx.ToString("0.0");
 		VelvaniaSensor.MeterInCarry = !VelvaniaSensor.MeterInCarry;
 		VelvaniaSensor.drawView.bIsInMeter = VelvaniaSensor.MeterInCarry;
-		this.UpdateOffLine((double)this.OffLine);
+		this.UpdateOffLine(this.OffLine);
 		this.ResetDistanceIndicatorText(this.fCarryFromSensor, this.PeakHeight);
 		this.TitleSetterScript.SetLabelsByUnit();
 	}

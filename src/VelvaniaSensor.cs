@@ -269,8 +269,7 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			lblHorDir.text = " ";
 		}
-		float num = Math.Abs(this.fHorizontalAngle);
-		this.lblHorizontalAngle.text = num.ToString("0.0");
+		this.lblHorizontalAngle.text = Math.Abs(this.fHorizontalAngle).ToString("0.0");
 		this.lblCarry.text = "-";
 		this.lblTotal.text = "-";
 		this.lblSideSpin.text = "-";
@@ -303,7 +302,6 @@ public class VelvaniaSensor : MonoBehaviour
 			this.bWaitingForSpinData = false;
 			this.ResetShotData();
 		}
-		yield break;
 	}
 
 	/// <summary>
@@ -1212,7 +1210,6 @@ public class VelvaniaSensor : MonoBehaviour
 		GameObject.Find("Msg_lbl").GetComponent<UILabel>().text = "Trial period has expired.\n Please upgrade to new version.";
 		yield return new WaitForSeconds(3f);
 		Application.Quit();
-		yield break;
 	}
 
 	public void ToggleBackGroundVisibility(bool bShow)
@@ -1845,13 +1842,11 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			lblSideSpinDir.text = " ";
 		}
-		float num7 = Math.Abs(this.fSideSpin);
-		this.lblSideSpin.text = num7.ToString("0");
+		this.lblSideSpin.text = Math.Abs(this.fSideSpin).ToString("0");
 		this.lblSpinAxis.text = this.fSpinAxis.ToString("0");
 		if (this.bIsShowingBackSpin)
 		{
-			float num8 = Math.Abs(this.fBackSpin);
-			this.lblBackSpin.text = num8.ToString("0");
+			this.lblBackSpin.text = Math.Abs(this.fBackSpin).ToString("0");
 		}
 		else
 		{
@@ -1895,13 +1890,11 @@ public class VelvaniaSensor : MonoBehaviour
 	{
 		yield return new WaitForSeconds(30f);
 		this.objRefLaser.GetComponent<UISprite>().alpha = 0.1f;
-		yield break;
 	}
 
 	public IEnumerator WaitForSec(float sec)
 	{
 		yield return new WaitForSeconds(sec);
-		yield break;
 	}
 
 	private void OnShotTableReset()
@@ -1924,7 +1917,6 @@ public class VelvaniaSensor : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1f);
 		VelvaniaPlugin.SetArm();
-		yield break;
 	}
 
 	private IEnumerator OnBoxConnected()
@@ -1952,7 +1944,6 @@ public class VelvaniaSensor : MonoBehaviour
 			VelvaniaPlugin.SetPSCModeOff();
 		}
 		VelvaniaSensor.timeCheckTime = Time.time;
-		yield break;
 	}
 
 	/// <summary>
@@ -2046,8 +2037,7 @@ public class VelvaniaSensor : MonoBehaviour
 		else
 		{
 			component.text = LocalizationText.GetText("backSpin");
-			float num = Math.Abs(this.fBackSpin);
-			this.lblBackSpin.text = num.ToString("0");
+			this.lblBackSpin.text = Math.Abs(this.fBackSpin).ToString("0");
 		}
 		this.bIsShowingBackSpin = !this.bIsShowingBackSpin;
 	}
@@ -2264,16 +2254,14 @@ public class VelvaniaSensor : MonoBehaviour
 		{
 			component.text = LocalizationText.GetText("yard");
 			component2.text = LocalizationText.GetText("yard");
-			string text = this.lblPeakHeight.text;
-			this.lblPeakHeight.text = text.Replace(LocalizationText.GetText("meter"), LocalizationText.GetText("yard"));
+			this.lblPeakHeight.text = this.lblPeakHeight.text.Replace(LocalizationText.GetText("meter"), LocalizationText.GetText("yard"));
 			component5.text = "YARD";
 		}
 		else
 		{
 			component.text = LocalizationText.GetText("meter");
 			component2.text = LocalizationText.GetText("meter");
-			string text2 = this.lblPeakHeight.text;
-			this.lblPeakHeight.text = text2.Replace(LocalizationText.GetText("yard"), LocalizationText.GetText("meter"));
+			this.lblPeakHeight.text = this.lblPeakHeight.text.Replace(LocalizationText.GetText("yard"), LocalizationText.GetText("meter"));
 			component5.text = "METER";
 		}
 		component3.text = LocalizationText.GetText("carry");

@@ -150,9 +150,9 @@ public class addingRow : MonoBehaviour
         newTitle.transform.localPosition = new Vector3(newTitle.transform.localPosition.x,
                                                                 newTitle.transform.localPosition.y, -16);
         //----------
-        GameObject newEmail = NGUITools.AddChild(table, data);
-        newEmail.transform.localScale = Vector3.one;
-        newEmail.transform.localPosition = new Vector3(newEmail.transform.localPosition.x, 100, -16);
+        GameObject newData = NGUITools.AddChild(table, data);
+        newData.transform.localScale = Vector3.one;
+        newData.transform.localPosition = new Vector3(newData.transform.localPosition.x, 100, -16);
 
         //----------
         table.GetComponent<UITable>().Reposition();
@@ -313,8 +313,7 @@ public class addingRow : MonoBehaviour
 
         var average_label = newRow.GetComponentsInChildren<UILabel>();
 
-        int clubNumber = 0;
-        clubNumber = clubNo == 0 ? clubSelectTimes : clubNo;
+        int clubNumber = clubNo == 0 ? clubSelectTimes : clubNo;
 
         // With zero hits every column shows "0.0" instead of dividing by zero. Example: ball speed
         // sum 300 over 2 hits shows "150.0".
@@ -506,15 +505,14 @@ public class addingRow : MonoBehaviour
         strClub = strClub.Substring(0, strClub.Length - 1);
         var strToDelete = strClub + "c";
         int clubToDelete_No = int.Parse(strClub.Substring(1, strClub.Length - 1));
-        int strToDelete_No = int.Parse(strRowToDelete[1]);
-        int deleteCount = strToDelete_No;
+        int rowToDelete_No = int.Parse(strRowToDelete[1]);
 
         float ballSpeed = 0, clubSpeed = 0, launchAngle = 0, sideAngle = 0, backSpin = 0, sideSpin = 0, carry = 0, total = 0, offline = 0;
 
-        int lastName = AverageData[(clubToDelete_No - 1)].nLastHitNo;
+        int lastHitNo = AverageData[(clubToDelete_No - 1)].nLastHitNo;
         clubToMoveUp = clubToDelete_No + 1;
 
-        for (int i = deleteCount; i <= lastName; i++)
+        for (int i = rowToDelete_No; i <= lastHitNo; i++)
         {
             int j = i + 1;
             GameObject curr = GameObject.Find(strToDelete + "." + i.ToString("0000") + "(Clone)");
@@ -522,7 +520,7 @@ public class addingRow : MonoBehaviour
                 continue;
 
             var curr_label = curr.GetComponentsInChildren<UILabel>();
-            if (strToDelete_No == i)
+            if (rowToDelete_No == i)
             {
                 // The sums are corrected from the displayed text. That text is rounded to one
                 // decimal, or to whole numbers for back spin, and is in the current display units.
@@ -538,14 +536,14 @@ public class addingRow : MonoBehaviour
             }
 
             // Looks for the next existing row after i, skipping gaps from earlier deletes.
-            // Reaching lastName + 1 without one means curr is the last row, so it is removed.
-            for (int k = j; k <= lastName + 1; k++)
+            // Reaching lastHitNo + 1 without one means curr is the last row, so it is removed.
+            for (int k = j; k <= lastHitNo + 1; k++)
             {
                 GameObject next = GameObject.Find(strToDelete + "." + k.ToString("0000") + "(Clone)");
                 if (next == null)
                 {
                     // 마지막이면 저장된 수를 지우고 나머지 데이터도 지운다
-                    if (k == (lastName + 1))
+                    if (k == (lastHitNo + 1))
                     {
                         int clubNo = 0;
                         // Club Fitting에 적용되어 있다면 Club#의 카운트를 가져온다.
@@ -603,7 +601,7 @@ public class addingRow : MonoBehaviour
     /// </summary>
     public void DeleteSelectedClubData(int clubNo)
     {
-        int lastName = AverageData[(clubNo - 1)].nLastHitNo;
+        int lastHitNo = AverageData[(clubNo - 1)].nLastHitNo;
         clubToMoveUp = clubNo + 1;
 
         GameObject title = GameObject.Find("_" + clubNo + "a(Clone)");
@@ -615,7 +613,7 @@ public class addingRow : MonoBehaviour
             NGUITools.Destroy(caption);
 
         // Shot rows are numbered from 1, hence i + 1, up to the highest number ever used.
-        for (int i = 0; i < lastName; i++)
+        for (int i = 0; i < lastHitNo; i++)
         {
             GameObject curr = GameObject.Find("_" + clubNo + "c." + (i + 1).ToString("0000") + "(Clone)");
             if (curr != null)
@@ -685,8 +683,8 @@ public class addingRow : MonoBehaviour
             if (caption != null)
                 NGUITools.Destroy(caption);
 
-            int lastName = AverageData[(clubNo - 1)].nLastHitNo;
-            for (int j = 0; j < lastName; j++)
+            int lastHitNo = AverageData[(clubNo - 1)].nLastHitNo;
+            for (int j = 0; j < lastHitNo; j++)
             {
                 GameObject curr = GameObject.Find("_" + clubNo + "c." + (j + 1).ToString("0000") + "(Clone)");
                 if (curr != null)
@@ -816,9 +814,9 @@ public class addingRow : MonoBehaviour
     /// </summary>
     public void MoveUpRow_Data(int clubNo)
     {
-        int lastName = AverageData[(clubNo - 1)].nLastHitNo;
+        int lastHitNo = AverageData[(clubNo - 1)].nLastHitNo;
 
-        for (int i = 0; i < lastName; i++)
+        for (int i = 0; i < lastHitNo; i++)
         {
             int no = i + 1;
 
@@ -957,9 +955,9 @@ public class addingRow : MonoBehaviour
 
         for (int clubNo = 0, total = AverageData.size; clubNo < total; clubNo++)
         {
-            int lastName = AverageData[clubNo].nLastHitNo;
+            int lastHitNo = AverageData[clubNo].nLastHitNo;
 
-            for (int i = 0; i < lastName; i++)
+            for (int i = 0; i < lastHitNo; i++)
             {
                 string name = "_" + (clubNo+1) + "c." + (i + 1).ToString("0000") + "(Clone)";
 

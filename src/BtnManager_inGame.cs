@@ -316,7 +316,7 @@ public class BtnManager_inGame : MonoBehaviour
         }
 
         if (addingRow.bIsClubSpec) {
-            NGUITools.SetActive(btn_ClubSpec, bShow == false ? true : false);
+            NGUITools.SetActive(btn_ClubSpec, !bShow);
         }
 
         VelvaniaSensorScript.HideAllWindows();

@@ -668,18 +668,18 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	private double CD(double RE, double Spin, double SR)
 	{
-		double num = 0.172266390960959;
-		double num2 = 0.0522071044095622;
-		double num3 = 3.2497205334972E-05;
-		double num4 = -0.022730041114111;
-		double num5 = 6.99288852467078E-10;
-		double num6 = -1.07224417003079E-05;
-		double num7 = num + num2 * RE + num3 * Spin + num4 * Math.Pow(RE, 2.0) + num5 * Math.Pow(Spin, 2.0) + num6 * RE * Spin;
-		if (num7 > 0.5)
+		double c0 = 0.172266390960959;
+		double c1 = 0.0522071044095622;
+		double c2 = 3.2497205334972E-05;
+		double c3 = -0.022730041114111;
+		double c4 = 6.99288852467078E-10;
+		double c5 = -1.07224417003079E-05;
+		double cd = c0 + c1 * RE + c2 * Spin + c3 * Math.Pow(RE, 2.0) + c4 * Math.Pow(Spin, 2.0) + c5 * RE * Spin;
+		if (cd > 0.5)
 		{
-			num7 = 0.5;
+			cd = 0.5;
 		}
-		return num7;
+		return cd;
 	}
 
 	/// <summary>
@@ -688,20 +688,20 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	private double CL(double RE, double Spin, double SR)
 	{
-		double num = -0.277193964076082;
-		double num2 = 0.51197284742553;
-		double num3 = 0.0392236078626905;
-		double num4 = -0.33318986737117;
-		double num5 = 0.117747332136713;
-		double num6 = 9.80654368085475E-05;
-		double num7 = -1.24097559728608E-08;
-		double num8 = 6.52083457782501E-13;
-		double num9 = num + num2 / RE + num3 / Math.Pow(RE, 2.0) + num4 / Math.Pow(RE, 3.0) + num5 / Math.Pow(RE, 4.0) + num6 * Spin + num7 * Math.Pow(Spin, 2.0) + num8 * Math.Pow(Spin, 3.0);
-		if (num9 > 0.4)
+		double c0 = -0.277193964076082;
+		double c1 = 0.51197284742553;
+		double c2 = 0.0392236078626905;
+		double c3 = -0.33318986737117;
+		double c4 = 0.117747332136713;
+		double c5 = 9.80654368085475E-05;
+		double c6 = -1.24097559728608E-08;
+		double c7 = 6.52083457782501E-13;
+		double cl = c0 + c1 / RE + c2 / Math.Pow(RE, 2.0) + c3 / Math.Pow(RE, 3.0) + c4 / Math.Pow(RE, 4.0) + c5 * Spin + c6 * Math.Pow(Spin, 2.0) + c7 * Math.Pow(Spin, 3.0);
+		if (cl > 0.4)
 		{
-			num9 = 0.4;
+			cl = 0.4;
 		}
-		return num9;
+		return cl;
 	}
 
 	/// <summary>
@@ -2066,7 +2066,7 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	public void OnLanguageChanged()
 	{
-		int num = 0;
+		int nFont = 0;
 		if (LocalizationText.GetLanguage() == "KR")
 		{
 			LocalizationText.SetLanguage("EN");
@@ -2074,7 +2074,7 @@ public class VelvaniaSensor : MonoBehaviour
 		else if (LocalizationText.GetLanguage() == "EN")
 		{
 			LocalizationText.SetLanguage("JP");
-			num = 1;
+			nFont = 1;
 		}
 		else if (LocalizationText.GetLanguage() == "JP")
 		{
@@ -2083,44 +2083,44 @@ public class VelvaniaSensor : MonoBehaviour
 		else if (LocalizationText.GetLanguage() == "CN")
 		{
 			LocalizationText.SetLanguage("KR");
-			num = 2;
+			nFont = 2;
 		}
 		UILabel component = GameObject.Find("currentLang").GetComponent<UILabel>();
-		if (num == 2)
+		if (nFont == 2)
 		{
 			component.font = this.fontKorean;
 		}
-		else if (num == 1)
+		else if (nFont == 1)
 		{
 			component.font = this.fontJapanese;
 		}
 		component.text = LocalizationText.GetText("Lang");
 		component = GameObject.Find("popTitle").GetComponent<UILabel>();
-		if (num == 2)
+		if (nFont == 2)
 		{
 			component.font = this.fontKorean;
 		}
-		else if (num == 1)
+		else if (nFont == 1)
 		{
 			component.font = this.fontJapanese;
 		}
 		component.text = LocalizationText.GetText("LangSetting");
 		component = GameObject.Find("langSelectBtn_lbl").GetComponent<UILabel>();
-		if (num == 2)
+		if (nFont == 2)
 		{
 			component.font = this.fontKorean;
 		}
-		else if (num == 1)
+		else if (nFont == 1)
 		{
 			component.font = this.fontJapanese;
 		}
 		component.text = LocalizationText.GetText("select");
 		component = GameObject.Find("langCancelBtn_lbl").GetComponent<UILabel>();
-		if (num == 2)
+		if (nFont == 2)
 		{
 			component.font = this.fontKorean;
 		}
-		else if (num == 1)
+		else if (nFont == 1)
 		{
 			component.font = this.fontJapanese;
 		}

@@ -842,64 +842,64 @@ public class VelvaniaSensor : MonoBehaviour
 	/// </summary>
 	private float verifyClubSpeed(float clubSpeedMPH)
 	{
-		float num = clubSpeedMPH * 0.44704f;
-		if (num > 65f)
+		float clubSpeed = clubSpeedMPH * 0.44704f;
+		if (clubSpeed > 65f)
 		{
-			num *= 0.95f;
+			clubSpeed *= 0.95f;
 		}
-		else if (num > 60f)
+		else if (clubSpeed > 60f)
 		{
-			num *= 0.96f;
+			clubSpeed *= 0.96f;
 		}
-		else if (num > 55f)
+		else if (clubSpeed > 55f)
 		{
-			num *= 0.97f;
+			clubSpeed *= 0.97f;
 		}
-		else if (num > 50f)
+		else if (clubSpeed > 50f)
 		{
-			num *= 0.98f;
+			clubSpeed *= 0.98f;
 		}
-		else if (num > 45f)
+		else if (clubSpeed > 45f)
 		{
-			num *= 0.99f;
+			clubSpeed *= 0.99f;
 		}
-		else if (num > 40f)
+		else if (clubSpeed > 40f)
 		{
-			num *= 1.01f;
+			clubSpeed *= 1.01f;
 		}
-		else if (num > 35f)
+		else if (clubSpeed > 35f)
 		{
-			num *= 1.07f;
+			clubSpeed *= 1.07f;
 		}
-		else if (num > 30f)
+		else if (clubSpeed > 30f)
 		{
-			num *= 1.12f;
+			clubSpeed *= 1.12f;
 		}
-		else if (num > 25f)
+		else if (clubSpeed > 25f)
 		{
-			num *= 1.21f;
+			clubSpeed *= 1.21f;
 		}
-		else if (num > 20f)
+		else if (clubSpeed > 20f)
 		{
-			num *= 1.23f;
+			clubSpeed *= 1.23f;
 		}
-		else if (num > 15f)
+		else if (clubSpeed > 15f)
 		{
-			num *= 1.4f;
+			clubSpeed *= 1.4f;
 		}
-		else if (num > 10f)
+		else if (clubSpeed > 10f)
 		{
-			num *= 1.43f;
+			clubSpeed *= 1.43f;
 		}
-		else if (num > 5f)
+		else if (clubSpeed > 5f)
 		{
-			num *= 1.44f;
+			clubSpeed *= 1.44f;
 		}
 		else
 		{
-			num *= 1.45f;
+			clubSpeed *= 1.45f;
 		}
-		return num;
+		return clubSpeed;
 	}
 
 	/// <summary>

@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of DESIGN.md, numbered as there.</summary>
+/// <summary>One short test for each thing the app does, from the main menu to the in-game screen.</summary>
 public class JobTests : SceneTest
 {
     [Fact]
-    public void Job01_CourseAndOptionPanels()
+    public void CourseAndOptionPanels()
     {
         Run("press btnCourses");
         Assert.True(Active("objCourse"));
@@ -22,7 +22,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job02_PlayCoursePlayAndExit()
+    public void PlayCoursePlayAndExit()
     {
         Assert.Contains("load level: GUI_InGame", Run("press btnPlay"));
         Assert.NotNull(GameObject.Find("btnDiscover"));
@@ -36,7 +36,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job03_RightButtonQuits()
+    public void RightButtonQuits()
     {
         Run("click 200 300");
         Assert.False(host.Quit);
@@ -45,7 +45,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job04_StartScreen()
+    public void StartScreen()
     {
         InGame();
         Assert.Empty(EngineHost.Exceptions);
@@ -63,7 +63,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job05_RegistrationStaysInForce()
+    public void RegistrationStaysInForce()
     {
         InGame(registered: false);
         Run("press btnDiscover");
@@ -81,7 +81,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job06_DiscoverAndConnect()
+    public void DiscoverAndConnect()
     {
         InGame();
         Run("sensor BoxList Box-A, Box-B", "press btnDiscover");
@@ -104,7 +104,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job07_AShot()
+    public void AShot()
     {
         Connected();
         Run("shot 65 12 -2 3000 -400 180 25 -6");
@@ -133,7 +133,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job08_Putting()
+    public void Putting()
     {
         Connected();
         Run("press clubSelectBtn", "press PutterBtn");
@@ -157,7 +157,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job09_Units()
+    public void Units()
     {
         Connected();
         Shot();
@@ -175,7 +175,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job10_BackAndTotalSpin()
+    public void BackAndTotalSpin()
     {
         Connected();
         Shot();
@@ -188,7 +188,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job11_Handedness()
+    public void Handedness()
     {
         InGame();
         Run("press btnHandedness");
@@ -200,7 +200,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job12_Language()
+    public void Language()
     {
         InGame();
         Run("press btnChangeLang");
@@ -220,7 +220,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job13_BoxName()
+    public void BoxName()
     {
         InGame();
         Run("press boxNameBtn");
@@ -238,7 +238,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job14_Network()
+    public void Network()
     {
         Connected();
         Run("sensor Channel 11", "press openNWCfgBtn");
@@ -249,7 +249,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job15_SensorMessage()
+    public void SensorMessage()
     {
         InGame();
         Run("sensor event NEED_USB_UPDATE_NOT_POSSIBLE");
@@ -260,7 +260,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job16_Quit()
+    public void Quit()
     {
         InGame();
         Run("press QuitBtn");
@@ -274,7 +274,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job17_Information()
+    public void Information()
     {
         InGame();
         Run("sensor Battery 5", "sensor WifiPower 60", "press btnInformation");
@@ -297,7 +297,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job18_FirmwareUpgrade()
+    public void FirmwareUpgrade()
     {
         InGame();
         Run("sensor FirmwareVersion 1.7", "press btnInformation", "press updateBtn", "press HWUpGradeOKBtn", "wait 2.1");
@@ -315,7 +315,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job19_PSCModeAndLaser()
+    public void PSCModeAndLaser()
     {
         InGame();
         Run("press changePSCBtn");
@@ -332,7 +332,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job20_RollAndTilt()
+    public void RollAndTilt()
     {
         InGame();
         Run("sensor Roll 1.5", "sensor Tilt -2.25", "sensor event ROLL_TILT", "wait 0.6");
@@ -345,7 +345,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job21_ClubSelection()
+    public void ClubSelection()
     {
         Connected();
         Run("press clubSelectBtn");
@@ -365,7 +365,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job22_ClubFittingWindow()
+    public void ClubFittingWindow()
     {
         InGame();
         Run("press fittingBtn");
@@ -379,7 +379,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job23_ShotTable()
+    public void ShotTable()
     {
         Connected();
         Shot("shot 60 12 0 3000 0 150 25 0");
@@ -405,7 +405,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job24_Modes()
+    public void Modes()
     {
         InGame();
         Run("press mode3DBtn");
@@ -419,7 +419,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job25_DistanceSettings()
+    public void DistanceSettings()
     {
         PlayerPrefs.SetFloat("CarryAdjustRate4", 1f);
         Connected();
